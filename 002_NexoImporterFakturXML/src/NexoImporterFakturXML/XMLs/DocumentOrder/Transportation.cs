@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace NexoImporterFakturXML.XMLs.DocumentOrder
+{
+    [XmlRoot(ElementName = "Transportation")]
+    public class Transportation
+    {
+        [XmlElement(ElementName = "Code")]
+        public string? Code { get; set; }
+    }
+}

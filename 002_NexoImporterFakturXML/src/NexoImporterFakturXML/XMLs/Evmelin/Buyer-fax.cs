@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace NexoImporterFakturXML.XMLs.Evmelin;
+[XmlRoot(ElementName = "buyer-fax")]
+public class Buyerfax
+{
+    [XmlAttribute(AttributeName = "nil")]
+    public string Nil { get; set; }
+}
