@@ -34,7 +34,6 @@ namespace zenrilor.PreEncjeERP
             WykonanaOperacja = wykonana;
             SumaOperacji = suma;
             OpisPrac = opisPrac;
-            Wiadomosc = opisPrac;
             RodzajInfo = ERodzajInfo.Informacja;
         }
     }

@@ -2,7 +2,6 @@ using erpLinker_EDI_XML;
 using InsERT.Mox.ObiektyBiznesowe;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Slowniki;
-using InsERT.Moria.Sprzedaz;
 using System;
 using System.Linq;
 using System.Linq.Expressions;

@@ -4,16 +4,10 @@ using Microsoft.Data.SqlClient;
 using zenrilor.PreEncjeERP;
 using Funkcje = zenrilor.PreEncjeERP.Funkcje;
 using InsERT.Moria.Asortymenty;
-using InsERT.Moria.Banki;
 using InsERT.Moria.Sfera;
 using InsERT.Moria.Dokumenty.Logistyka;
 using InsERT.Moria.Klienci;
-using InsERT.Moria.Lokalizacja;
-using Wydruki = InsERT.Moria.Wydruki;
 using InsERT.Moria.ModelDanych;
-using InsERT.Moria.Wersjonowanie;
-using KodyStanowisk = InsERT.Moria.Wersjonowanie.KodyStanowisk;
-using static NexoHelper.WyszukiwarkaCB;
 
 namespace NexoHelper
 {

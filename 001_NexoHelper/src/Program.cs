@@ -1,5 +1,4 @@
 using zenrilor.PreEncjeERP;
-using NexoHelper.Properties;
 
 namespace NexoHelper
 {
@@ -63,6 +62,75 @@ namespace NexoHelper
                                 {
                                     dodano = false;
                                     Worker?.ReportProgress(Funkcje.LiczProcent(i, eDocument.Items.Count), new WiadomoscLoga($"Błąd podczas dodawania towaru [{eDocument.Items[i].SKU}]: {ex.Message}"));
+                                }
+                            }
+                        }
+                    }
+                }
+
+            }
+
+            if (!dodano)
+                throw new Exception($"Nie można dodać dokumentu ze względu na brakujące kartoteki w Subiekcie");
+
+            return dodano;
+        }
+
+        private static bool UzupelnijTowary(PreDokument preDokument, bool demo)
+        {
+            var dodano = true;
+            for (var i = 0; i < preDokument.Produkty.Count; i++)
+            {
+                Worker?.ReportProgress(-1, new WiadomoscLoga(i + 1, preDokument.Produkty.Count, "Sprawdzanie towarów z pliku"));
+                if (Worker?.CancellationPending ?? false)
+                    throw new Exception("Zatrzymano przez użytkownika");
+
+                if (preDokument.Produkty[i].UslugaJednorazowa)
+                {
+                    if (string.IsNullOrEmpty(preDokument.Produkty[i].UslugaJednorazowaNazwa) && string.IsNullOrEmpty(PobierzNazweDlaUslugiJednorazowej(preDokument.Produkty[i].Towar)))
+                        throw new Exception("Błąd dodawania jako usługa jednorazowa nieznalezionej pozycji - Brak nazwy lub symbolu. Uzupełnij dane pozycji nr: " + (i + 1));
+                }
+
+                else
+                {
+                    InsERT.Moria.ModelDanych.Asortyment? towar = null;
+                    try
+                    {
+                        towar = ZnajdzTowar(preDokument.Produkty[i].Towar);
+                    }
+                    catch (Exception ex)
+                    {
+                        throw new Exception($"Błąd podczas wyszukiwania asortymentu (poz. nr: {i + 1}): " + ex.Message);
+                    }
+
+                    if (towar == null)
+                    {
+                        if (Ustawienia.RodzajAsor == ERodzajAsor.Brak)
+                        {
+                            dodano = false;
+                            Worker?.ReportProgress(Funkcje.LiczProcent(i, preDokument.Produkty.Count), new WiadomoscLoga($"Nie znaleziono w Subiekcie towaru: [{preDokument.Produkty[i].Towar.Symbol}] {preDokument.Produkty[i].Towar.Nazwa}"));
+                        }
+                        else if (Ustawienia.RodzajAsor == ERodzajAsor.UslugaJednorazowa)
+                        {
+                            var komunikat = $"Pozycja [{preDokument.Produkty[i].Towar.Symbol}] {preDokument.Produkty[i].Towar.Nazwa}: będzie dodana jako usługa jednorazowa (ponieważ nie znaleziono)";
+                            Worker?.ReportProgress(-1, new WiadomoscLoga(komunikat, ERodzajInfo.Ostrzezenie));
+                        }
+                        else
+                        {
+                            if (demo && i > 2)
+                            {
+                                Worker?.ReportProgress(Funkcje.LiczProcent(i, preDokument.Produkty.Count), new WiadomoscLoga($"Wersja testowa - pominięto dodawanie [{preDokument.Produkty[i].Towar.Symbol}]"));
+                            }
+                            else
+                            {
+                                try
+                                {
+                                    DodajTowar(preDokument.Produkty[i].Towar);
+                                }
+                                catch (Exception ex)
+                                {
+                                    dodano = false;
+                                    Worker?.ReportProgress(Funkcje.LiczProcent(i, preDokument.Produkty.Count), new WiadomoscLoga($"Błąd podczas dodawania towaru [{preDokument.Produkty[i].Towar.Symbol}]: {ex.Message}"));
                                 }
                             }
                         }

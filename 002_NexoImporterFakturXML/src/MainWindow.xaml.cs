@@ -16,7 +16,6 @@ using System.Xml.Serialization;
 using DateTime = System.DateTime;
 using Point = System.Windows.Point;
 using Color = System.Windows.Media.Color;
-using static PreEncjeERP.InsERT_static;
 using erpLinker_EDI_XML;
 using GenericParsing;
 using InsERT;
@@ -28,7 +27,6 @@ using Application = System.Windows.Application;
 using NumberStyles = System.Globalization.NumberStyles;
 using RadioButton = System.Windows.Controls.RadioButton;
 using zenrilor.PreEncjeERP;
-using ApiNexoDodatki2;
 
 namespace NexoImporterFakturXML
 {

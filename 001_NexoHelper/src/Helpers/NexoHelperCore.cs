@@ -1,6 +1,4 @@
-using zenrilor.NexoHelper.ERP.Moria.Helpers;
 using erpLinker_EDI_XML;
-using erpLinker_EDI_XML.Model;
 using InsERT.Moria.API;
 using InsERT.Moria.Bank;
 using InsERT.Moria.Klienci;
@@ -10,10 +8,8 @@ using Microsoft.VisualBasic;
 using NexoHelper;
 using System;
 using System.Linq;
-using static zenrilor.PreEncjeERP.PreNexoHelper;
 using Kontakt = InsERT.Moria.ModelDanych.Kontakt;
 using Podmiot = InsERT.Moria.ModelDanych.Podmiot;
-using Walutum = InsERT.Moria.Sfera.Walutum;
 
 namespace NexoHelper
 {

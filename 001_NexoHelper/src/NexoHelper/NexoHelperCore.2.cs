@@ -139,6 +139,7 @@ namespace NexoHelper
             switch (rodzaj)
             {
                 case ETypDokumentu_HandloMag.PZ:
+                case ETypDokumentu_HandloMag.PZ_BezFakturyIFZ:
                     return zakDokManager.Utworz(konfiguracjeManager.DaneDomyslne.FakturaZakupuVAT);
                 case ETypDokumentu_HandloMag.ZK:
                     return zkManager.Utworz(konfiguracjeManager.DaneDomyslne.ZamowienieOdKlienta);

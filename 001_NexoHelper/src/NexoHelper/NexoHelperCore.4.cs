@@ -1,6 +1,4 @@
-using erp.InsElementy.TowarCache;
 using erpLinker_EDI_XML;
-using erpLinker_EDI_XML.Entities;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.ModelOrganizacyjny;
 using InsERT.Moria.Sfera;
@@ -11,7 +9,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.InteropServices;
 using System.Transactions;
-using static erpLinker_EDI_XML.PlatformaXL;
 using zenrilor.PreEncjeERP;
 using static zenrilor.PreEncjeERP.Funkcje;
 
@@ -117,6 +114,141 @@ namespace NexoHelper
                 Rozszerzenia.WypiszBledy(obiektBiznesowy as IObiektBiznesowy);
                 obiektBiznesowy.Dispose();
                 throw new Exception($"Błąd zapisu dokumentu {preDokument.PodajNumer}: {Rozszerzenia.getBledy()}");
+            }
+
+            string result = (string)obiektBiznesowy.Dane.NumerWewnetrzny.PelnaSygnatura;
+            obiektBiznesowy.Dispose();
+
+            return result;
+        }
+
+        /// <summary>
+        /// Importuje dokument EDocument i go zapisuje.
+        /// </summary>
+        /// <param name="eDocument"></param>
+        /// <returns>Numer dokumentu</returns>
+        public static string ImportujDokument(EDocument eDocument, bool demo)
+        {
+            JednostkaOrganizacyjna oddzial = ZnajdzJednostkeOrganizacyjna(Ustawienia.OddzialSymbol);
+            string szukanyMagazyn = Ustawienia.MagazynNadpisuj || string.IsNullOrWhiteSpace(eDocument.Warehouse)
+                ? Ustawienia.MagazynSymbol
+                : eDocument.Warehouse;
+
+            Magazyn magazyn = magazynyManager.Dane.Wszystkie()
+                .Where(m => m.Symbol.ToLower() == szukanyMagazyn.ToLower())
+                .FirstOrDefault();
+            if (magazyn == null)
+            {
+                throw new Exception($"Nie znaleziono magazynu \"{szukanyMagazyn}\"");
+            }
+
+            // szukamy/tworzymy w bazie podmiot, który wystawi dokument (nabywca z pliku albo podmiot o ustawionym symbolu)
+            Podmiot docelowyWystawca = null;
+            if (!string.IsNullOrWhiteSpace(Ustawienia.UstawiajPodmiotOSymbolu))
+            {
+                docelowyWystawca = ZnajdzPodmiot(Ustawienia.UstawiajPodmiotOSymbolu, ERozpoznajKontrahentaWg.Dowolny);
+                if (docelowyWystawca == null)
+                {
+                    throw new Exception($"Nie znaleziono podmiotu w bazie Subiekta podmiotu \"{Ustawienia.UstawiajPodmiotOSymbolu}\"");
+                }
+            }
+            else if (eDocument.Buyer == null || eDocument.Buyer.IsEmpty())
+            {
+                if (CzyWymagaPodmiotu(eDocument.Type.Value))
+                {
+                    throw new Exception("Brak danych kontrahenta w pliku");
+                }
+            }
+            else
+            {
+                try
+                {
+                    docelowyWystawca = ZnajdzKontrahenta(eDocument.Buyer);
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception($"Błąd podczas wyszukiwania kontrahenta: {ex.Message}");
+                }
+                if (docelowyWystawca == null)
+                {
+                    try
+                    {
+                        docelowyWystawca = DodajPodmiot(eDocument.Buyer);
+                    }
+                    catch (Exception ex)
+                    {
+                        throw new Exception($"Błąd podczas dodawania kontrahenta: {ex.Message}");
+                    }
+                }
+                else
+                {
+                    try
+                    {
+                        if (Ustawienia.AktualizujKontrahentow)
+                        {
+                            docelowyWystawca = AktualizujPodmiot(eDocument.Buyer, docelowyWystawca);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Worker?.ReportProgress(0, new WiadomoscLoga($"Błąd podczas aktualizacji kontrahenta: {ex.Message}"));
+                    }
+                    docelowyWystawca = UstawTelefonPodstawowy(docelowyWystawca, eDocument.Buyer.Phone);
+                }
+            }
+
+            // płatnik z pliku, gdy podano go osobno
+            Podmiot docelowyPlatnik = null;
+            if (eDocument.Payer != null && !eDocument.Payer.IsEmpty())
+            {
+                try
+                {
+                    docelowyPlatnik = ZnajdzKontrahenta(eDocument.Payer) ?? DodajPodmiot(eDocument.Payer);
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception($"Błąd podczas ustawiania płatnika: {ex.Message}");
+                }
+            }
+
+            // szukamy czy istnieje już taki dokument dla danego podmiotu i magazynu (BD-66)
+            string istnieje = SprawdzCzyIstniejeDokument(eDocument, docelowyWystawca, magazyn);
+            if (Funkcje.IsNotEmpty(istnieje))
+            {
+                throw new Exception($"Istnieje już dokument od tego kontrahenta z tym numerem i na tym samym magazynie: {istnieje}");
+            }
+
+            // w pozycjach dokumentu uzupełniamy brakujące towary
+            UzupelnijTowary(eDocument, demo);
+
+            dynamic obiektBiznesowy = null;
+            obiektBiznesowy = UtworzDokument(eDocument, docelowyWystawca, docelowyPlatnik);
+
+            // próba ustawienia parametru z niezmanikuralnego okna o dodaniu faktury
+            // niestety, czasem nie ma parametru albo się nie zapisuje; błędów nie wywalamy
+            try
+            {
+                if (Ustawienia.DokumentLiczonyOdNetto == true)
+                    obiektBiznesowy.Dane.OperacjePrzeliczaniaPozycji = Guid.Parse("1A2B199C-38D5-4E2D-94AC-9D9F63D2CD12");
+                else if (Ustawienia.DokumentLiczonyOdNetto == false)
+                    obiektBiznesowy.Dane.OperacjePrzeliczaniaPozycji = Guid.Parse("7995085B-2B24-4020-8607-6085D018B509");
+            }
+            catch (Exception ex)
+            {
+                // można zignorować, czasem jest problem
+            }
+
+            PrzygotujDokument(demo, obiektBiznesowy, eDocument, magazyn, oddzial, eDocument.Buyer);
+
+            if (Worker?.CancellationPending ?? false)
+            {
+                throw new Exception($"Zatrzymano przez użytkownika");
+            }
+            else if (obiektBiznesowy.Zapisz() == false)
+            {
+                Rozszerzenia.WypiszBledy(obiektBiznesowy as IObiektBiznesowy);
+                obiektBiznesowy.Dispose();
+                throw new Exception($"Błąd zapisu dokumentu {PodajNumerEDocument(eDocument)}: {Rozszerzenia.getBledy()}");
             }
 
             string result = (string)obiektBiznesowy.Dane.NumerWewnetrzny.PelnaSygnatura;

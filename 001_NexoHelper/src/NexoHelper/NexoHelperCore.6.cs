@@ -1,7 +1,4 @@
-using evlabex;
-using zenrilor.EDI.Common.Modele;
 using zenrilor.PreEncjeERP;
-using zenrilor.VersionCompatibility;
 using erpLinker_EDI_XML;
 using InsERT;
 using InsERT.Moria.API;

@@ -3,7 +3,6 @@ using InsERT;
 using InsERT.Moria.DaneDomyslne;
 using InsERT.Moria.Dokumenty;
 using InsERT.Moria.Dokumenty.Logistyka;
-using InsERT.Moria.Firma;
 using InsERT.Moria.Klienci;
 using InsERT.Moria.ModelDanych;
 using InsERT.Mox.Core;

@@ -522,7 +522,7 @@ namespace NexoHelper
                         try
                         {
                             //forma płatności wskazana
-                            if (IsNotEmpty(preDokument.RodzajPlatnosci))
+                            if (Funkcje.IsNotEmpty(preDokument.RodzajPlatnosci))
                             {
                                 var plat = managerFormyPlatnosci.Dane.Wszystkie().Where(x => x.Nazwa.ToLower() == preDokument.RodzajPlatnosci.ToLower() && x.Aktywna).FirstOrDefault();
                                 if (plat == null)

@@ -11,12 +11,7 @@ using System.Security.Cryptography;
 using NexoImporterFakturXML.XMLs;
 using System.IO.Packaging;
 using zenrilor.PreEncjeERP;
-using zenrilor.NexoHelper.Enums;
 using Application = System.Windows.Application;
-using Callculations.Basic;
-using zenrilor.ApiNexoDodatki2.BLL;
-using Callculations.Enums;
-using Callculations.DTO;
 using Microsoft.Web.WebView2.Wpf;
 using System.Windows.Threading;
 

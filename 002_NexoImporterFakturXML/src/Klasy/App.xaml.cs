@@ -1,5 +1,5 @@
 using NexoHelper;
-using artoit.PreEncjeERP;
+using zenrilor.PreEncjeERP;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -7,22 +7,13 @@ using System.Windows;
 using System.Windows.Controls;
 using zenrilor.PreEncjeERP;
 using NexoImporterFakturXML.Properties;
-using InsERT_Centrum_Uczenia.Kodowanie;
 using InsERT.Mox.ObiektyBiznesowe;
 using NexoHelper;
 using InsERT.Moria.API;
 using InsERT.Moria.Klienci;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.ModelOrganizacyjny;
-using InsERT.Moria.Magazyny;
-using InsERT.Moria.ModelDanych.Listy;
-using InsERT.Moria.ModelDanych.Zapisy;
-using InsERT.Moria.Parametryzacja;
-using InsERT.Moria.Pliki;
-using InsERT.Moria.Rejestry;
 using InsERT.Moria.Sfera;
-using InsERT.Moria.Sprzedaz;
-using InsERT.Moria.Sprzedaz.WwwOrderConnector;
 
 namespace NexoImporterFakturXML
 {

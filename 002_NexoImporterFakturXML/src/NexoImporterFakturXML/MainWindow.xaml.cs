@@ -1,11 +1,8 @@
-using ApiNexoDodatki2;
-using ApiNexoDodatki2.ElementyApiNexo;
 using erpLinker_EDI_XML;
 using GenericParsing;
 using Microsoft.Data.SqlClient;
 using Microsoft.Web.WebView2.Core;
 using NexoHelper;
-using NexoImporterFakturXML.Importery;
 using NexoImporterFakturXML.XMLs;
 using OfficeOpenXml;
 using System;
@@ -877,6 +874,11 @@ namespace NexoImporterFakturXML
                         {
                             var dok = XMLs.PreDokumentConverter.ConvertBrw(tab);
                             d1.Add(dok);
+                            zaczytano = true;
+                        }
+                        else if (tab.Rows[3][0].ToString() == "FP")
+                        {
+                            d1.Add(XMLs.PreDokumentConverter.ConvertFromEurocash(tab));
                             zaczytano = true;
                         }
                     }

@@ -1,4 +1,4 @@
-using artoit.PreEncjeERP;
+using zenrilor.PreEncjeERP;
 using System.Collections.Generic;
 
 namespace NexoImporterFakturXML

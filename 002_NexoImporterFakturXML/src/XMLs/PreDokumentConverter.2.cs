@@ -1,7 +1,6 @@
 using zenrilor.PreEncjeERP;
 using erpLinker_EDI_XML;
 using InsERT;
-using InsERT.Moria.Rewizja;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,17 +1,12 @@
 using zenrilor.PreEncjeERP;
 using erpLinker_EDI_XML;
-using Linker_EDI_XML;
 using NexoImporterFakturXML.XMLs.Agromix;
 using NexoImporterFakturXML.XMLs.Alice;
 using NexoImporterFakturXML.XMLs.Aluprof;
-using NexoImporterFakturXML.XMLs.Anix;
-using NexoImporterFakturXML.XMLs.Zenrilor;
 using NexoImporterFakturXML.XMLs.Azymut;
 using NexoImporterFakturXML.XMLs.DokPozycjaBezKh;
-using NexoImporterFakturXML.XMLs.EETurbo;
-using NexoImporterFakturXML.XMLs.EwsOpter;
+using EETurbo = NexoImporterFakturXML.XMLs.Evmelin;
 using NexoImporterFakturXML.XMLs.Hasta;
-using NexoImporterFakturXML.XMLs.OneMarket;
 using NexoImporterFakturXML.XMLs.PdmSuw;
 using NexoImporterFakturXML.XMLs.Streamsoft;
 using System;

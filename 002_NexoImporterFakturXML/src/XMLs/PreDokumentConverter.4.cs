@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using zenrilor.PreEncjeERP;
 using erpLinker_EDI_XML;
-using NexoImporterFakturXML.XMLs.BrwXLSX;
 using NexoImporterFakturXML.XMLs.ISDOC_CZ;
 using NexoImporterFakturXML.XMLs.Stalco;
 using NexoImporterFakturXML.XMLs.WortmannInvoice;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using zenrilor.PreEncjeERP;
+using PreDokument = zenrilor.PreEncjeERP.PreDokument;
 using NexoImporterFakturXML.XMLs.Kamsoft;
 using NexoImporterFakturXML.XMLs.Platon;
 using NexoImporterFakturXML.XMLs.PreDokumentStr;

@@ -3,13 +3,10 @@ using erpLinker_EDI_XML;
 using InsERT;
 using InsERT.Moria.API;
 using InsERT.Moria.DaneDomyslne;
-using InsERT.Moria.Handel;
 using InsERT.Moria.ModelDanych;
 using InsERT.Mox.Core;
 using InsERT.Mox.EntityFrameworkSupport;
 using Microsoft.Data.SqlClient;
-using NexoHelper.Encje;
-using NexoHelper.Wyjatki;
 
 namespace NexoHelper;
 

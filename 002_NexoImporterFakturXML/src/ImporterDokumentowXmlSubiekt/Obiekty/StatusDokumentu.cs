@@ -50,22 +50,22 @@ namespace NexoImporterFakturXML
         public static readonly StatusDokumentu Wykonany = new StatusDokumentu("Wykonany", EStatusDokumentu.Wykonany);
         public static readonly StatusDokumentu Odlozony = new StatusDokumentu("Odłożony", EStatusDokumentu.Odlozony);
 
-        public static readonly StatusDokumentu SP_Wydany = new StatusDokumentu("W-Wydany", EStatusDokumentuSp.Wydany);
-        public static readonly StatusDokumentu SP_PelnaRezerwacja = new StatusDokumentu("R-Pełna rezerwacja", EStatusDokumentuSp.RezerwacjaPelna);
-        public static readonly StatusDokumentu SP_CzesciowaRezerwacja = new StatusDokumentu("C-Częściowa rezerwacja", EStatusDokumentuSp.RezerwacjaCzesciowa);
-        public static readonly StatusDokumentu SP_Odlozony = new StatusDokumentu("O-Odłożone wydanie", EStatusDokumentuSp.Odlozony);
-        public static readonly StatusDokumentu SP_Blokada = new StatusDokumentu("B-Blokada wydania", EStatusDokumentuSp.BlokadaWydania);
+        public static readonly StatusDokumentu SP_Wydany = new StatusDokumentu("W-Wydany", EStatusDokumentuSp.W_Wydany);
+        public static readonly StatusDokumentu SP_PelnaRezerwacja = new StatusDokumentu("R-Pełna rezerwacja", EStatusDokumentuSp.R_PelnaRezerwacjaDostaw);
+        public static readonly StatusDokumentu SP_CzesciowaRezerwacja = new StatusDokumentu("C-Częściowa rezerwacja", EStatusDokumentuSp.C_CzesciowaRezerwacjaDostaw);
+        public static readonly StatusDokumentu SP_Odlozony = new StatusDokumentu("O-Odłożone wydanie", EStatusDokumentuSp.O_Odlozony);
+        public static readonly StatusDokumentu SP_Blokada = new StatusDokumentu("B-Blokada wydania", EStatusDokumentuSp.B_Blokada);
 
-        public static readonly StatusDokumentu ZAK_Przyjety = new StatusDokumentu("P-Przyjęty", EStatusDokumentuZak.Przyjety);
-        public static readonly StatusDokumentu ZAK_Odlozony = new StatusDokumentu("O-Odłożenie przyjęcia", EStatusDokumentuZak.Odlozony);
-        public static readonly StatusDokumentu ZAK_Blokada = new StatusDokumentu("B-Blokada", EStatusDokumentuZak.Blokada);
+        public static readonly StatusDokumentu ZAK_Przyjety = new StatusDokumentu("P-Przyjęty", EStatusDokumentuZak.P_Przyjety);
+        public static readonly StatusDokumentu ZAK_Odlozony = new StatusDokumentu("O-Odłożenie przyjęcia", EStatusDokumentuZak.O_Odlozony);
+        public static readonly StatusDokumentu ZAK_Blokada = new StatusDokumentu("B-Blokada", EStatusDokumentuZak.B_Blokada);
 
-        public static readonly StatusDokumentu ZK_BezRezerwacji = new StatusDokumentu("B-Bez rezerwacji", EStatusDokumentuZk.BezRezerwacji);
-        public static readonly StatusDokumentu ZK_PelnaRezerwacja = new StatusDokumentu("R-Pełna rezerwacja", EStatusDokumentuZk.RezerwacjaPelna);
-        public static readonly StatusDokumentu ZK_CzesciowaRezerwacja = new StatusDokumentu("C-Częściowa rezerwacja", EStatusDokumentuZk.RezerwacjaCzesciowa);
-        public static readonly StatusDokumentu ZK_RezerwacjaStanu = new StatusDokumentu("S-Rezerwacja stanu", EStatusDokumentuZk.RezerwacjaStanu);
-        public static readonly StatusDokumentu ZK_Zrealizowane = new StatusDokumentu("Z-Zrealizowane", EStatusDokumentuZk.Zrealizowane);
-        public static readonly StatusDokumentu ZK_Anulowane = new StatusDokumentu("A-Anulowane", EStatusDokumentuZk.Anulowane);
+        public static readonly StatusDokumentu ZK_BezRezerwacji = new StatusDokumentu("B-Bez rezerwacji", EStatusDokumentuZk.B_BezRezerwacji);
+        public static readonly StatusDokumentu ZK_PelnaRezerwacja = new StatusDokumentu("R-Pełna rezerwacja", EStatusDokumentuZk.R_PelnaRezerwacjaDostaw);
+        public static readonly StatusDokumentu ZK_CzesciowaRezerwacja = new StatusDokumentu("C-Częściowa rezerwacja", EStatusDokumentuZk.C_CzesciowaRezerwacjaDostaw);
+        public static readonly StatusDokumentu ZK_RezerwacjaStanu = new StatusDokumentu("S-Rezerwacja stanu", EStatusDokumentuZk.S_RezerwacjaStanu);
+        public static readonly StatusDokumentu ZK_Zrealizowane = new StatusDokumentu("Z-Zrealizowane", EStatusDokumentuZk.Z_Zrealizowane);
+        public static readonly StatusDokumentu ZK_Anulowane = new StatusDokumentu("A-Anulowane", EStatusDokumentuZk.A_Anulowane);
 
         public static readonly StatusDokumentu Automatyczny = new StatusDokumentu("Automatyczny");
 

@@ -43,7 +43,7 @@ public static partial class PreDokumentConverter
                 Panstwo = xml.DOKUMENT.NAGLOWEK.SPRZEDAWCA.ADRES.KRAJ
             }
         };
-        foreach (POZYCJA pozycja in xml.DOKUMENT.POZYCJE.POZYCJA)
+        foreach (ComarchOptimaBezNameSpace.POZYCJA pozycja in xml.DOKUMENT.POZYCJE.POZYCJA)
         {
             var towar = new PreTowar();
             towar.Symbol = pozycja.TOWAR.KOD;
@@ -475,7 +475,7 @@ public static partial class PreDokumentConverter
         return pDokument;
     }
 
-    public static PreDokument Convert(Faktura xml)
+    public static PreDokument Convert(Mistral.Faktura xml)
     {
         if (xml == null || xml?.Naglowek == null)
             throw new Exception("Błędny plik XML");

@@ -1,7 +1,6 @@
 using zenrilor.PreEncjeERP;
 using PreEncjeERP = zenrilor.PreEncjeERP;
 using erpLinker_EDI_XML;
-using NexoImporterFakturXML.XMLs.Compa;
 using NexoImporterFakturXML.XMLs.Latex;
 using NexoImporterFakturXML.XMLs.Proman;
 using System;

@@ -1,10 +1,8 @@
 using ApiNexoDodatki;
 using zenrilor.PreEncjeERP;
 using InsERT.Mox.Product;
-using InsERT.Mox.Trader;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Sfera;
-using InsERTAPI;
 using Microsoft.Win32;
 using NexoHelper;
 using NexoImporterFakturXML;
@@ -498,7 +496,7 @@ namespace NexoImporterFakturXML
         {
             if (!string.IsNullOrWhiteSpace(textBoxKhSymbol.Text)) {
                 try {
-                    if (NexoHelperCore.ZnajdzPodmiot(textBoxKhSymbol.Text, ERozpoznajKontrahentaWg.DowolnaDostepna) != null) {
+                    if (NexoHelperCore.ZnajdzPodmiot(textBoxKhSymbol.Text, ERozpoznajKontrahentaWg.Dowolny) != null) {
                         UI_Zapisz();
                         textBoxKhSymbol.Foreground = Brushes.DarkGreen;
                     }
@@ -526,7 +524,7 @@ namespace NexoImporterFakturXML
         /// <param name="e"></param>
         private void menuUstawieniaWysylki_Click(object sender, RoutedEventArgs e)
         {
-            if (!this.SprawdzLicencjeAllIn(sprawdzPodLicencji: false, pomijajDemo: true)) return;
+            if (!this.SprawdzLicencjeAllIn(wymusPobranie: false, pokazMessageBox: true)) return;
             try {
                 var ustawieniaWindow = new UstawieniaWysylkiWindow(smtpSettingsManager) {
                     Owner = this

@@ -1,19 +1,12 @@
 using zenrilor.PreEncjeERP;
 using InsERT.Moria.API;
-using InsERT.Moria.BusinessObjects;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Sfera;
 using Microsoft.Data.SqlClient;
-using zenrilor.PreEncjeERP.EDI.XML;
 using InsERT.Moria.Dokumenty;
-using InsERT.Moria.ArtUslugi;
-using InsERT.Mox.ObiektyBiznesowe.IloscWartosc;
 using InsERT.Moria.Dokumenty.Logistyka;
-using InsERT.Mox.Samples.Dokumenty;
-using InsERT.Moria.ModelDanych.EksportDanych;
 using InsERT.Mox.Core;
 using InsERT.Mox.ObiektyBiznesowe;
-using InsERT.Mox.ObiektyBiznesowe.Opcje;
 
 namespace NexoHelper
 {
@@ -25,6 +18,7 @@ namespace NexoHelper
             switch (preDokument.TypDokumentu)
             {
                 case ETypDokumentu_HandloMag.PZ_BezFakturyIFZ:
+                case ETypDokumentu_HandloMag.RR:
                     {
                         var d = UtworzDokument(
                            preDokument.TypDokumentu ?? ETypDokumentu_HandloMag.PZ) as IDokumentZakupu;
@@ -204,6 +198,7 @@ namespace NexoHelper
                     }
                 case ETypDokumentu_HandloMag.FVZ:
                 case ETypDokumentu_HandloMag.FVZ_Paragon:
+                case ETypDokumentu_HandloMag.FSzal:
                     {
                         // Tworzenie dokumentu
                         var d = UtworzDokument(

@@ -5,16 +5,12 @@ using System.IO;
 using System.Text;
 using System.Data;
 using System.Data.OleDb;
-using zenrilor.ApiNexoHelper;
-using zenrilor.ApiNexoDodatki2;
-using erpLinker_EDI_XML.SubiektNexoForms;
-using zenrilor.PreAdd;
 using System.Windows.Controls;
 using System.Linq;
 using InsERT;
 using NexoImporterFakturXML.XMLs;
+using EETurbo = NexoImporterFakturXML.XMLs.Evmelin;
 using erpLinker_EDI_XML;
-using zenrilor.ApiNexoHelper.XMLs;
 using System.Collections.ObjectModel;
 
 using System.Windows;
@@ -111,8 +107,8 @@ namespace NexoImporterFakturXML
 					ReportProgresChecking(current++, total);
 					using (System.IO.StreamReader sw = new System.IO.StreamReader(sciezka, Encoding.Default))
 					{
-						XmlSerializer serializer = new XmlSerializer(typeof(Proman.DocumentInvoice));
-						docs = PreDokumentConverter.Convert((Proman.DocumentInvoice)serializer.Deserialize(sw)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Proman.DocumentInvoice));
+						docs = PreDokumentConverter.Convert((XMLs.Proman.DocumentInvoice)serializer.Deserialize(sw)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -195,8 +191,8 @@ namespace NexoImporterFakturXML
 					ReportProgresChecking(current++, total);
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
-						XmlSerializer serializer = new XmlSerializer(typeof(DocumentOrder2.DocumentOrder));
-						docs = PreDokumentConverter.Convert((DocumentOrder2.DocumentOrder)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder2.DocumentOrder));
+						docs = PreDokumentConverter.Convert((XMLs.DocumentOrder2.DocumentOrder)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -283,8 +279,8 @@ namespace NexoImporterFakturXML
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
 
-						XmlSerializer serializer = new XmlSerializer(typeof(Evmelin.Invoices));
-						docs = PreDokumentConverter.Convert((Evmelin.Invoices)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Evmelin.Invoices));
+						docs = PreDokumentConverter.Convert((XMLs.Evmelin.Invoices)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -327,8 +323,8 @@ namespace NexoImporterFakturXML
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
 
-						XmlSerializer serializer = new XmlSerializer(typeof(Hasta.FAKTURA));
-						docs = PreDokumentConverter.Convert((Hasta.FAKTURA)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Hasta.FAKTURA));
+						docs = PreDokumentConverter.Convert((XMLs.Hasta.FAKTURA)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -348,8 +344,8 @@ namespace NexoImporterFakturXML
 					ReportProgresChecking(current++, total);
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
-						XmlSerializer serializer = new XmlSerializer(typeof(Agromix.Dokument));
-						docs = PreDokumentConverter.Convert((Agromix.Dokument)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Agromix.Dokument));
+						docs = PreDokumentConverter.Convert((XMLs.Agromix.Dokument)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 
@@ -370,8 +366,8 @@ namespace NexoImporterFakturXML
 					ReportProgresChecking(current++, total);
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
-						XmlSerializer serializer = new XmlSerializer(typeof(Alice.DATA));
-						docs = PreDokumentConverter.Convert((Alice.DATA)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Alice.DATA));
+						docs = PreDokumentConverter.Convert((XMLs.Alice.DATA)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -391,8 +387,8 @@ namespace NexoImporterFakturXML
 					ReportProgresChecking(current++, total);
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
-						XmlSerializer serializer = new XmlSerializer(typeof(Aluprof.Invoice));
-						docs = PreDokumentConverter.Convert((Aluprof.Invoice)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Aluprof.Invoice));
+						docs = PreDokumentConverter.Convert((XMLs.Aluprof.Invoice)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 
@@ -414,8 +410,8 @@ namespace NexoImporterFakturXML
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
 
-						XmlSerializer serializer = new XmlSerializer(typeof(Streamsoft.Faktura));
-						docs = PreDokumentConverter.Convert((Streamsoft.Faktura)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Streamsoft.Faktura));
+						docs = PreDokumentConverter.Convert((XMLs.Streamsoft.Faktura)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -436,8 +432,8 @@ namespace NexoImporterFakturXML
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
 
-						XmlSerializer serializer = new XmlSerializer(typeof(Stalco.DOKUMENT_WZ));
-						docs = PreDokumentConverter.Convert((Stalco.DOKUMENT_WZ)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Stalco.DOKUMENT_WZ));
+						docs = PreDokumentConverter.Convert((XMLs.Stalco.DOKUMENT_WZ)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -458,8 +454,8 @@ namespace NexoImporterFakturXML
 					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
 					{
 
-						XmlSerializer serializer = new XmlSerializer(typeof(Baselinker.Invoices));
-						docs = PreDokumentConverter.Convert((Baselinker.Invoices)serializer.Deserialize(fs)).Documents;
+						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Baselinker.Invoices));
+						docs = PreDokumentConverter.Convert((XMLs.Baselinker.Invoices)serializer.Deserialize(fs)).Documents;
 						xmlRecognized = true;
 					}
 				}
@@ -538,6 +534,7 @@ namespace NexoImporterFakturXML
 
 		public DataTable GetDataTableFromCsv(string path, char column, char text, string kodowanie = "utf-8", bool firstRowHeader = true)
 		{
+			Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 			return GetDataTableFromCsv(path, column, text, Encoding.GetEncoding(kodowanie), firstRowHeader);
 		}
 

@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+
+namespace NexoImporterFakturXML.XMLs.Evmelin
+{
+    [XmlRoot(ElementName = "exchange-date")]
+    public class Exchangedate
+    {
+        [XmlAttribute(AttributeName = "type")]
+        public string? Type { get; set; }
+        [XmlAttribute(AttributeName = "nil")]
+        public string? Nil { get; set; }
+        [XmlText]
+        public string? Text { get; set; }
+    }
+
+}
