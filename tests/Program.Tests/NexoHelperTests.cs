@@ -14,7 +14,8 @@ namespace Program.Tests
 {
     /// <summary>
     /// Import do Subiekta przez NexoHelperCore tak, jak woła go importer (sesja Sfery, operator, Ustawienia, Worker, import),
-    /// na zastępniku Sfery: każdy test na własnej, nowej bazie firmy
+    /// na zastępniku Sfery: każdy test na własnej, nowej bazie firmy. Licencji nie ma, więc import idzie jak w programie
+    /// bez licencji - z demo = true (dokumenty do 3 pozycji wchodzą w całości)
     /// </summary>
     public class NexoHelperTests
     {
@@ -88,7 +89,7 @@ namespace Program.Tests
         {
             Polacz("NexoHelperTests_PreFS");
 
-            string numer = NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), false);
+            string numer = NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), true);
 
             Assert.Equal("FS 1/2026", numer);
             Dokument fs = Zapisany(numer);
@@ -113,7 +114,7 @@ namespace Program.Tests
         {
             Polacz("NexoHelperTests_EFS");
 
-            string numer = NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesInvoice), false);
+            string numer = NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesInvoice), true);
 
             Assert.Equal("FS 1/2026", numer);
             Dokument fs = Zapisany(numer);
@@ -141,8 +142,8 @@ namespace Program.Tests
             Polacz("NexoHelperTests_" + (typPre != null ? "Pre" : "E") + oczekiwanyNumer);
 
             string numer = typPre != null
-                ? NexoHelperCore.ImportujFakture(PreFaktura(typPre.Value), false)
-                : NexoHelperCore.ImportujDokument(EDokument(typE.Value), false);
+                ? NexoHelperCore.ImportujFakture(PreFaktura(typPre.Value), true)
+                : NexoHelperCore.ImportujDokument(EDokument(typE.Value), true);
 
             Assert.Equal(oczekiwanyNumer, numer);
             Dokument dok = Zapisany(numer);
@@ -154,13 +155,13 @@ namespace Program.Tests
         public void Import_TenSamDokumentDwaRazy_DrugiOdrzucony()
         {
             Polacz("NexoHelperTests_Duplikat");
-            NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), false);
-            NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesInvoice), false);
+            NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), true);
+            NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesInvoice), true);
 
-            var blad = Assert.Throws<Exception>(() => NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), false));
+            var blad = Assert.Throws<Exception>(() => NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), true));
             Assert.Contains("Istnieje już dokument", blad.Message);
             Assert.Contains("FS 1/2026", blad.Message);
-            blad = Assert.Throws<Exception>(() => NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesInvoice), false));
+            blad = Assert.Throws<Exception>(() => NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesInvoice), true));
             Assert.Contains("FS 2/2026", blad.Message);
             Assert.Equal(2, NexoHelperCore.sfera.PodajObiektTypu<IDokumentySprzedazy>().Dane.Wszystkie().Count());
         }
@@ -172,7 +173,7 @@ namespace Program.Tests
             var dok = PreFaktura(ETypDokumentu_HandloMag.FS);
             dok.Produkty.Clear();
 
-            var blad = Assert.Throws<Exception>(() => NexoHelperCore.ImportujFakture(dok, false));
+            var blad = Assert.Throws<Exception>(() => NexoHelperCore.ImportujFakture(dok, true));
 
             Assert.StartsWith("Błąd zapisu dokumentu FV/7/2026: ", blad.Message);
             Assert.Contains("co najmniej jedną pozycję", blad.Message);
@@ -204,8 +205,8 @@ namespace Program.Tests
         public void GetDocuments_EksportujeZapisaneDokumenty()
         {
             Polacz("NexoHelperTests_Eksport");
-            NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), false);
-            NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesOrder), false);
+            NexoHelperCore.ImportujFakture(PreFaktura(ETypDokumentu_HandloMag.FS), true);
+            NexoHelperCore.ImportujDokument(EDokument(EDocumentType.SalesOrder), true);
 
             var dokumenty = NexoHelperCore.GetDocuments().Documents;
 
