@@ -152,6 +152,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ImportujDokument_FakturaZakupuZeSprzedawca_KontrahentemSprzedawcaNieNabywca()
+        {
+            Polacz("NexoHelperTests_EFZSprzedawca");
+            var dok = EDokument(EDocumentType.PurchaseInvoice);
+            dok.Seller = new AddressData { CompanyName = "Hurtownia Śrubka", TaxID = "583-111-22-33", Street = "Krótka", StreetNumber = "1", PostCode = "80-001", City = "Gdańsk" };
+
+            string numer = NexoHelperCore.ImportujDokument(dok, true);
+
+            Assert.Equal("5831112233", Zapisany(numer).Podmiot.NIP.Replace("-", ""));
+            Assert.Null(NexoHelperCore.ZnajdzPodmiot("7770001122", ERozpoznajKontrahentaWg.NIP));
+        }
+
+        [Fact]
         public void Import_TenSamDokumentDwaRazy_DrugiOdrzucony()
         {
             Polacz("NexoHelperTests_Duplikat");

@@ -142,7 +142,16 @@ namespace NexoHelper
                 throw new Exception($"Nie znaleziono magazynu \"{szukanyMagazyn}\"");
             }
 
-            // szukamy/tworzymy w bazie podmiot, który wystawi dokument (nabywca z pliku albo podmiot o ustawionym symbolu)
+            // kontrahent z pliku: dla dokumentów, w których router ustawia dostawcę (FZ, PZ, ZD), sprzedawca, gdy go podano; inaczej nabywca
+            AddressData kontrahent = eDocument.Buyer;
+            if ((eDocument.Type == EDocumentType.Invoice || eDocument.Type == EDocumentType.PurchaseInvoice
+                || eDocument.Type == EDocumentType.DispatchNote || eDocument.Type == EDocumentType.PurchaseOrder)
+                && eDocument.Seller != null && !eDocument.Seller.IsEmpty())
+            {
+                kontrahent = eDocument.Seller;
+            }
+
+            // szukamy/tworzymy w bazie podmiot, który wystawi dokument (kontrahent z pliku albo podmiot o ustawionym symbolu)
             Podmiot docelowyWystawca = null;
             if (!string.IsNullOrWhiteSpace(Ustawienia.UstawiajPodmiotOSymbolu))
             {
@@ -152,7 +161,7 @@ namespace NexoHelper
                     throw new Exception($"Nie znaleziono podmiotu w bazie Subiekta podmiotu \"{Ustawienia.UstawiajPodmiotOSymbolu}\"");
                 }
             }
-            else if (eDocument.Buyer == null || eDocument.Buyer.IsEmpty())
+            else if (kontrahent == null || kontrahent.IsEmpty())
             {
                 if (CzyWymagaPodmiotu(eDocument.Type.Value))
                 {
@@ -163,7 +172,7 @@ namespace NexoHelper
             {
                 try
                 {
-                    docelowyWystawca = ZnajdzKontrahenta(eDocument.Buyer);
+                    docelowyWystawca = ZnajdzKontrahenta(kontrahent);
                 }
                 catch (Exception ex)
                 {
@@ -173,7 +182,7 @@ namespace NexoHelper
                 {
                     try
                     {
-                        docelowyWystawca = DodajPodmiot(eDocument.Buyer);
+                        docelowyWystawca = DodajPodmiot(kontrahent);
                     }
                     catch (Exception ex)
                     {
@@ -186,14 +195,14 @@ namespace NexoHelper
                     {
                         if (Ustawienia.AktualizujKontrahentow)
                         {
-                            docelowyWystawca = AktualizujPodmiot(eDocument.Buyer, docelowyWystawca);
+                            docelowyWystawca = AktualizujPodmiot(kontrahent, docelowyWystawca);
                         }
                     }
                     catch (Exception ex)
                     {
                         Worker?.ReportProgress(0, new WiadomoscLoga($"Błąd podczas aktualizacji kontrahenta: {ex.Message}"));
                     }
-                    docelowyWystawca = UstawTelefonPodstawowy(docelowyWystawca, eDocument.Buyer.Phone);
+                    docelowyWystawca = UstawTelefonPodstawowy(docelowyWystawca, kontrahent.Phone);
                 }
             }
 
@@ -238,7 +247,7 @@ namespace NexoHelper
                 // można zignorować, czasem jest problem
             }
 
-            PrzygotujDokument(demo, obiektBiznesowy, eDocument, magazyn, oddzial, eDocument.Buyer);
+            PrzygotujDokument(demo, obiektBiznesowy, eDocument, magazyn, oddzial, kontrahent);
 
             if (Worker?.CancellationPending ?? false)
             {
