@@ -31,12 +31,6 @@ namespace zenrilor.PreEncjeERP
         KorektaPZ,
         FakturaKorektaSprzedazy,
         FakturaKorektaZakupu,
-        FV,
-        WE,
-        FW,
-        OF,
-        PX,
-        PD,
         DokumentVatDz,
         RachunekDz,
         FakturaDzAwizo,
@@ -113,6 +107,14 @@ namespace zenrilor.PreEncjeERP
         FakturaZakupu = PZ_BezFakturyIFZ,
         Zamowienie = ZD,
         RW = WYDANIEWEWNETRZNE,
+
+        // rodzaje sprzedaży z listy, których nie ma w PreDokumentConverter.CzyTypDokSprzedazowy pod ich nazwą
+        FV = FS,
+        WE = FU,
+        FW = FP,
+        OF = WZv,
+        PX = FSzal,
+        PD = FM,
 
         // sprawdzanie duplikatów, wymagany podmiot, kody dostaw i marża
         FakturaDs = FA,

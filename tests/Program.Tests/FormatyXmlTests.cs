@@ -134,6 +134,24 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ComarchOptima_KontrahentWgRodzajuDokumentu_SprzedazOdbiorcaZakupSprzedawca()
+        {
+            var xml = Wczytaj<ComarchOptima>("ComarchOptima.xml");
+            ETypDokumentu_HandloMag typPrzedTestem = NexoHelper.Ustawienia.DomyslnyTypDokumentu;
+            try
+            {
+                NexoHelper.Ustawienia.DomyslnyTypDokumentu = ETypDokumentu_HandloMag.FS;
+                Assert.Equal("5250000000", PreDokumentConverter.Convert(xml).Klient.NIP);
+                NexoHelper.Ustawienia.DomyslnyTypDokumentu = ETypDokumentu_HandloMag.FZ;
+                Assert.Equal("7740000000", PreDokumentConverter.Convert(xml).Klient.NIP);
+            }
+            finally
+            {
+                NexoHelper.Ustawienia.DomyslnyTypDokumentu = typPrzedTestem;
+            }
+        }
+
+        [Fact]
         public void ComarchOptimaBezNameSpace_NaglowekKontrahentIPozycja()
         {
             PreDokument dok = PreDokumentConverter.Convert(Wczytaj<XMLs.ComarchOptimaBezNameSpace.ComarchOptimaBezNameSpace>("ComarchOptimaBezNameSpace.xml"));
