@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows;
 using System.Windows.Threading;
 
@@ -60,6 +61,9 @@ namespace NexoImporterFakturXML
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            // strony kodowe Windows (np. windows-1250 w deklaracjach XML i w CSV) dla całego programu, okna i wsadu
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+
             // Pierwszy handler - obsługa wyjątków głównego wątku UI (Dispatchera)
             this.DispatcherUnhandledException += (s, args) =>
             {

@@ -534,7 +534,6 @@ namespace NexoImporterFakturXML
 
 		public DataTable GetDataTableFromCsv(string path, char column, char text, string kodowanie = "utf-8", bool firstRowHeader = true)
 		{
-			Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 			return GetDataTableFromCsv(path, column, text, Encoding.GetEncoding(kodowanie), firstRowHeader);
 		}
 
