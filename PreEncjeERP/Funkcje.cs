@@ -1,3 +1,4 @@
+// Biblioteka modeli producenta (zenrilor.PreEncjeERP) - napisana na podstawie wywołań w 001 i 002.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -344,7 +344,6 @@ namespace InsERT.Moria.ModelDanych
 
     public class KategoriaDokumentu
     {
-        public int Id { get; internal set; }
         public string Nazwa { get; internal set; } = "";
     }
 
@@ -356,7 +355,6 @@ namespace InsERT.Moria.ModelDanych
 
     public class SposobDostawy
     {
-        public int Id { get; internal set; }
         public string Nazwa { get; internal set; } = "";
         public string Operator { get; internal set; } = "";
     }

@@ -44,7 +44,7 @@ namespace NexoImporterFakturXML
             {
                 sb.Append($" -sqluser \"{DanePolaczeniaZeStartu.BazaUser}\" -sqlpass \"{Koduj(DanePolaczeniaZeStartu.BazaPassword)}\"");
             }
-            sb.Append($" -enc -nip \"{Settings.Default.nip}\" -klucz \"{Settings.Default.klucz}\"");
+            sb.Append($" -enc -nip \"{Settings.Default.nip}\" -klucz \"{Settings.Default.klucz.Replace(" ", "")}\"");
             sb.Append($" -profil \"{profil.NazwaProfilu}\" -akcja import");
             return sb.ToString();
         }
