@@ -128,6 +128,11 @@ namespace Program.Tests
             Assert.Equal(new[] { 10m, 18m }, pozycje.Select(p => p.Cena.NettoPoRabacie));
             Assert.Equal(new[] { 36.90m, 37.80m }, pozycje.Select(p => p.Wartosc.BruttoPoRabacie));
             Assert.Equal(74.70m, fs.KwotaDoZaplaty);
+
+            EDocument zNipemPL = EDokument(EDocumentType.SalesInvoice);
+            zNipemPL.NumberExternal = "ZAM/16";
+            zNipemPL.Buyer = new AddressData { CompanyName = "Firma PL", TaxID = "PL5260001246", City = "Kraków" };
+            Assert.Equal("5260001246", Zapisany(NexoHelperCore.ImportujDokument(zNipemPL, true)).Podmiot.NIP);
         }
 
         /// <summary>Zakup i zamówienia: każda gałąź obu routerów rodzaju dokumentu trafia do swojego dokumentu w Subiekcie</summary>

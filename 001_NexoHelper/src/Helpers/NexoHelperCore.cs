@@ -23,7 +23,7 @@ namespace NexoHelper
                 {
                     AdresPodmiotu adresiFirmy = podmiot.Dane.AdresPodstawowy;
                     if (adresiFirmy == null)
-                        adresiFirmy = new AdresPodmiotu();
+                        adresiFirmy = podmiot.DodajAdres(null);
 
                     if (adresiFirmy.Szczegoly == null)
                         adresiFirmy.Szczegoly = new AdresSzczegoly();
@@ -83,6 +83,10 @@ namespace NexoHelper
                                 {
                                     throw new System.Exception($"Nie udało się dodać numeru VATIN, nie znaleziono Państwa o kodzie \"{podatnikUE_kodPanstwa}\"");
                                 }
+                            }
+                            else
+                            {
+                                podmiot.Dane.NIP = NIP_SameCyfry(podatnikUE_NIP);
                             }
                         }
                         else
