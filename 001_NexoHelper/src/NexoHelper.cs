@@ -379,23 +379,23 @@ namespace NexoHelper
                     }
                     if (Ustawienia.StatusDokumentuSp == EStatusDokumentuSp.W_Wydany)
                     {
-                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Rozchod_WydanyTowar;
+                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Sprzedaz_WydanoWykonano;
                     }
                     else if (Ustawienia.StatusDokumentuSp == EStatusDokumentuSp.R_PelnaRezerwacjaDostaw)
                     {
-                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Rozchod_RezerwowaneDostawy;
+                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Sprzedaz_RezerwowaneDostawy;
                     }
                     else if (Ustawienia.StatusDokumentuSp == EStatusDokumentuSp.C_CzesciowaRezerwacjaDostaw)
                     {
-                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Rozchod_CzesciowaRezerwacjaDostawy;
+                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Sprzedaz_CzesciowaRezerwacjaDostawy;
                     }
                     else if (Ustawienia.StatusDokumentuSp == EStatusDokumentuSp.O_Odlozony)
                     {
-                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Rozchod_Odlozony;
+                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Sprzedaz_OdlozoneWykonanie;
                     }
                     else if (Ustawienia.StatusDokumentuSp == EStatusDokumentuSp.B_Blokada)
                     {
-                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Rozchod_Odlozony;
+                        fS_KSeF.Dane.StatusDokumentu = statusyDD.Sprzedaz_BezWydania;
                     }
                     break;
                 default:
