@@ -170,7 +170,7 @@ namespace NexoHelper
                     EAN = jedn.PodstawowyKodKreskowy?.Kod,
                     Name = p.AsortymentWybrany!.Nazwa,
                     UnitOfMeasure = jedn.JednostkaMiary.Symbol,
-                    Amount = p.Wartosc.NettoPrzedRabatem,
+                    Amount = p.Wartosc.NettoPoRabacie,
                     AmountWithTax = p.Wartosc.BruttoPoRabacie,
                     Description = p.Opis,
                     Quantity = p.Ilosc,
