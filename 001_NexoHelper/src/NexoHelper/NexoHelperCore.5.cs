@@ -42,7 +42,7 @@ namespace NexoHelper
             decimal? wartoscPozycjiNettoZRabatem = preDokument.Produkty[i].WartoscCalejPozycjiNettoZRabatem;
             if (wartoscPozycjiNettoZRabatem != null && wartoscPozycjiNettoZRabatem <= 0 && preDokument.Produkty[i].WartoscCalejPozycjiNetto > 0)
                 wartoscPozycjiNettoZRabatem = preDokument.Produkty[i].WartoscCalejPozycjiNetto;
-            if (wartoscPozycjiNettoZRabatem != null && (preDokument.Produkty[i].WartoscCalejPozycjiNettoZRabatem > -1)) // jeżeli wartość dokumentu jest podana
+            if (wartoscPozycjiNettoZRabatem != null && (wartoscPozycjiNettoZRabatem > -1)) // jeżeli wartość dokumentu jest podana
             {
                 if (poz.Cena.NettoPrzedRabatem <= 0) // ale nie ma cen netto ustawionych to je sztucznie ustawi
                     poz.Cena.NettoPoRabacie = (decimal)wartoscPozycjiNettoZRabatem / ilosc; // ceny dla ilości = 1 żeby wartość pozycji zmieściła się na dokumencie
