@@ -91,7 +91,7 @@ namespace NexoHelper
             ZakonczSfere();
 
             const string plikStartowy = "sub_nexo_imp_xml.txt";
-            string pathDoPlikuStartowego = Path.GetTempPath() + plikStartowy;
+            string pathDoPlikuStartowego = Path.GetTempPath() + Path.GetRandomFileName() + "_" + plikStartowy;
             
             if (!File.Exists(pathDoPlikuStartowego))
             {
@@ -105,11 +105,18 @@ namespace NexoHelper
                                                                  pass
                                                                  );
 
-            //Zapisuję parametry połączenia do pliku .txt, bo Sfera tego od nas wymaga.
-            danePolaczenia.ZapiszDoTestowegoPlikuStartowego(pathDoPlikuStartowego);
+            try
+            {
+                //Zapisuję parametry połączenia do pliku .txt, bo Sfera tego od nas wymaga.
+                danePolaczenia.ZapiszDoTestowegoPlikuStartowego(pathDoPlikuStartowego);
 
-            //Wczytuję dane z pliku, bo Sfera tego od nas wymaga.
-            danePolaczenia = DanePolaczenia.WczytajZTestowegoPlikuStartowego(pathDoPlikuStartowego);
+                //Wczytuję dane z pliku, bo Sfera tego od nas wymaga.
+                danePolaczenia = DanePolaczenia.WczytajZTestowegoPlikuStartowego(pathDoPlikuStartowego);
+            }
+            finally
+            {
+                File.Delete(pathDoPlikuStartowego);
+            }
 
             sfera = new MenedzerPolaczen() { DostepDoUI = false }.Polacz(
                                                                          danePolaczenia,
