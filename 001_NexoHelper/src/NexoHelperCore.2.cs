@@ -93,7 +93,8 @@ public static partial class NexoHelperCore
         {
             try
             {
-                dok.Dane.TransakcjaHandlowa = transVatManager.DaneDomyslne.WewnatrzWspolnotowaSprzedazTowarowNaOdlegloscWProcedurzeUproszczonej;
+                if (dok.Dane.TransakcjaHandlowa?.Id != transVatManager.DaneDomyslne.WewnatrzWspolnotowaSprzedazTowarowNaOdlegloscPonizejLimitu?.Id)
+                    dok.Dane.TransakcjaHandlowa = transVatManager.DaneDomyslne.WewnatrzWspolnotowaSprzedazTowarowNaOdlegloscWProcedurzeUproszczonej;
 
                 if (!string.IsNullOrWhiteSpace(preDokument.VAT_OSS_ShippingStartCountry))
                 {
@@ -404,13 +405,13 @@ public static partial class NexoHelperCore
                                     if (preDokument.PaymentDueDateField != null)
                                     {
                                         odroczona.ElementAt(0).Termin = (DateTime)preDokument.PaymentDueDateField;
-                                        if (dok.Dane.KursWalutyDokumentu != null)
-                                        {
-                                            try { odroczona.ElementAt(0).KursWalutyDokumentu.Kurs = (decimal)dok.Dane.KursWalutyDokumentu.Kurs; }
-                                            catch (Exception) { }
-                                        }
-                                        odroczona.ElementAt(0).KwotaDokumentu = dok.Dane.KwotaDoZaplaty;
                                     }
+                                    if (dok.Dane.KursWalutyDokumentu != null)
+                                    {
+                                        try { odroczona.ElementAt(0).KursWalutyDokumentu.Kurs = (decimal)dok.Dane.KursWalutyDokumentu.Kurs; }
+                                        catch (Exception) { }
+                                    }
+                                    odroczona.ElementAt(0).KwotaDokumentu = dok.Dane.KwotaDoZaplaty;
                                 }
                             }
                         }
@@ -464,7 +465,7 @@ public static partial class NexoHelperCore
                     if (sd != null)
                     {
                         dok.Dane.SposobDostawy = sd;
-                        if (string.IsNullOrWhiteSpace(preDokument.Shipping.TrackingCode) == false)
+                        if (string.IsNullOrWhiteSpace(preDokument.Shipping?.TrackingCode) == false)
                             dok.Dane.NumerPrzesylki = preDokument.Shipping.TrackingCode;
                     }
                     else
@@ -473,7 +474,7 @@ public static partial class NexoHelperCore
             }
             catch (Exception ex)
             {
-                Worker?.ReportProgress(0, new WiadomoscLoga("Błąd podczas ustawiania sposobu dostawy [" + preDokument.Shipping.Carrier.Trim() + "]: " + ex.Message, ERodzajInfo.Error));
+                Worker?.ReportProgress(0, new WiadomoscLoga("Błąd podczas ustawiania sposobu dostawy [" + preDokument.Shipping?.Carrier?.Trim() + "]: " + ex.Message, ERodzajInfo.Error));
             }
             if (preDokument.DeliveryAddress?.IsEmpty() == false)
                 UstawMiejsceDostawy(dok, preDokument.DeliveryAddress, adresGlowny);
