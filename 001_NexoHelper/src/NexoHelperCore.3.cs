@@ -93,7 +93,7 @@ namespace NexoHelper
 					stawkaVat = managerVat.Dane.Wszystkie().Where(x => x.Stawka == stawka1 || x.Stawka == stawka2).FirstOrDefault();
 					if (stawkaVat == null)
 					{
-						if (!preDokument.Items[i].TaxRate.HasValue)
+						if (preDokument.Items[i].TaxRate.HasValue)
 						{
 							throw new Exception($"Nie znaleziono w Subiekcie stawki VAT \"{stawka1}\"");
 						}

@@ -133,6 +133,12 @@ namespace Program.Tests
             zNipemPL.NumberExternal = "ZAM/16";
             zNipemPL.Buyer = new AddressData { CompanyName = "Firma PL", TaxID = "PL5260001246", City = "Kraków" };
             Assert.Equal("5260001246", Zapisany(NexoHelperCore.ImportujDokument(zNipemPL, true)).Podmiot.NIP);
+
+            EDocument zNieznanaStawka = EDokument(EDocumentType.SalesInvoice);
+            zNieznanaStawka.NumberExternal = "ZAM/17";
+            zNieznanaStawka.Items[0].TaxCode = null;
+            zNieznanaStawka.Items[0].TaxRate = 17m;
+            Assert.Contains("stawki VAT", Assert.ThrowsAny<Exception>(() => NexoHelperCore.ImportujDokument(zNieznanaStawka, true)).Message);
         }
 
         /// <summary>Zakup i zamówienia: każda gałąź obu routerów rodzaju dokumentu trafia do swojego dokumentu w Subiekcie</summary>
