@@ -21,7 +21,6 @@ namespace NexoHelper
             if (preKontrahent.Typ == EPreKlientTyp.Firma) podmiot = managerPodmiotow.UtworzFirme();
             else if (preKontrahent.Typ == EPreKlientTyp.Osoba) podmiot = managerPodmiotow.UtworzOsobe();
             else podmiot = managerPodmiotow.UtworzFirme();
-            managerPodmiotow.UtworzFirme();
             if (Funkcje.IsNotEmpty(preKontrahent.Symbol))
             {
                 podmiot.Dane.Sygnatura.PelnaSygnatura = preKontrahent.Symbol.Length > 64 ? preKontrahent.Symbol.Substring(0, 64) : preKontrahent.Symbol;
