@@ -1,6 +1,7 @@
 using zenrilor.PreEncjeERP;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.ElveLor
@@ -119,8 +120,8 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
             get
             {
                 decimal obraz = decimal.Zero;
-                var wart = WARTOSC?.Replace(".", ",");
-                if (!decimal.TryParse(wart, out decimal parsedWart))
+                var wart = WARTOSC?.Replace(",", ".");
+                if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
                     return obraz;
                 else
                     return parsedWart;
@@ -190,8 +191,8 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
             get
             {
                 Nullable<decimal> obraz = default(Nullable<decimal>);
-                var data = STAWKA_VAT?.Replace(".", ",");
-                if (!decimal.TryParse(data, out decimal parsedNum))
+                var data = STAWKA_VAT?.Replace(",", ".");
+                if (!decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedNum))
                     return obraz;
                 else
                     return parsedNum;
@@ -206,8 +207,8 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
             get
             {
                 decimal obraz = decimal.Zero;
-                var wart = ILOSC?.Replace(".", ",");
-                if (!decimal.TryParse(wart, out decimal parsedWart))
+                var wart = ILOSC?.Replace(",", ".");
+                if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
                     return obraz;
                 else
                     return parsedWart;
@@ -222,8 +223,8 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
             get
             {
                 decimal obraz = decimal.Zero;
-                var wart = CENA?.Replace(".", ",");
-                if (!decimal.TryParse(wart, out decimal parsedWart))
+                var wart = CENA?.Replace(",", ".");
+                if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
                     return obraz;
                 else
                     return parsedWart;
@@ -240,8 +241,8 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
             get
             {
                 decimal obraz = decimal.Zero;
-                var wart = CENA_PO_UPUSCIE?.Replace(".", ",");
-                if (!decimal.TryParse(wart, out decimal parsedWart))
+                var wart = CENA_PO_UPUSCIE?.Replace(",", ".");
+                if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
                     return obraz;
                 else
                     return parsedWart;
