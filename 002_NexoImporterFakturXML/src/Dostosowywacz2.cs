@@ -267,13 +267,14 @@ namespace NexoImporterFakturXML
             catch (Exception e)
             {
                 if (sqlConn.State == System.Data.ConnectionState.Open) sqlConn.Close();
-                if (!string.IsNullOrWhiteSpace(komunikat))
-                    throw new Exception("Błąd pobierania pakietu\n\n" + e.Message);
+                throw new Exception("Błąd pobierania pakietu\n\n" + e.Message + komunikat);
             }
             finally
             {
                 if (sqlConn.State == System.Data.ConnectionState.Open) sqlConn.Close();
             }
+            if (!string.IsNullOrWhiteSpace(komunikat))
+                throw new Exception(komunikat.Trim());
         }
 
         static List<string> NieUsuwajLista;
