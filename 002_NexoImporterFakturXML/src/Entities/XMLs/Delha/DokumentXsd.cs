@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Delha
@@ -40,7 +41,7 @@ namespace NexoImporterFakturXML.XMLs.Delha
         {
             get
             {
-                if (decimal.TryParse(WART_NET?.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(WART_NET?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                 {
                     return result;
                 }
@@ -73,7 +74,7 @@ namespace NexoImporterFakturXML.XMLs.Delha
         {
             get
             {
-                if (decimal.TryParse(CENA_NET?.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(CENA_NET?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                 {
                     return result;
                 }
@@ -91,7 +92,7 @@ namespace NexoImporterFakturXML.XMLs.Delha
         {
             get
             {
-                if (decimal.TryParse(PROC_RABAT?.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(PROC_RABAT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                 {
                     return result;
                 }
@@ -109,7 +110,7 @@ namespace NexoImporterFakturXML.XMLs.Delha
         {
             get
             {
-                if (decimal.TryParse(PROC_VAT?.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(PROC_VAT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                 {
                     return result;
                 }
@@ -129,7 +130,7 @@ namespace NexoImporterFakturXML.XMLs.Delha
         {
             get
             {
-                if (decimal.TryParse(ILOSC?.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(ILOSC?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                 {
                     return result;
                 }
