@@ -35,7 +35,7 @@ namespace NexoImporterFakturXML
 			try
 			{
 				ReportProgresChecking(current++, total);
-				using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+				using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					XmlSerializer serializer = new XmlSerializer(typeof(ErpLinkerDocuments));
 					ErpLinkerDocuments documentIN = (ErpLinkerDocuments)serializer.Deserialize(fs);
@@ -55,7 +55,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(EDocument));
 						EDocument documentIN = (EDocument)serializer.Deserialize(fs);
@@ -189,7 +189,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder2.DocumentOrder));
 						docs = PreDokumentConverter.Convert((XMLs.DocumentOrder2.DocumentOrder)serializer.Deserialize(fs)).Documents;
@@ -210,7 +210,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.SymfoniaEFaktura.FormatXML));
@@ -232,7 +232,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftOsozEdi2012.Stylesheet));
@@ -254,7 +254,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftOsozEdi2012.Dokumenty));
@@ -276,7 +276,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Evmelin.Invoices));
@@ -298,7 +298,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(EETurbo.Invoice));
@@ -320,7 +320,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Hasta.FAKTURA));
@@ -342,7 +342,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Agromix.Dokument));
 						docs = PreDokumentConverter.Convert((XMLs.Agromix.Dokument)serializer.Deserialize(fs)).Documents;
@@ -364,7 +364,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Alice.DATA));
 						docs = PreDokumentConverter.Convert((XMLs.Alice.DATA)serializer.Deserialize(fs)).Documents;
@@ -385,7 +385,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Aluprof.Invoice));
 						docs = PreDokumentConverter.Convert((XMLs.Aluprof.Invoice)serializer.Deserialize(fs)).Documents;
@@ -407,7 +407,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Streamsoft.Faktura));
@@ -429,7 +429,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Stalco.DOKUMENT_WZ));
@@ -451,7 +451,7 @@ namespace NexoImporterFakturXML
 				try
 				{
 					ReportProgresChecking(current++, total);
-					using (FileStream fs = new FileStream(sciezka, FileMode.Open))
+					using (FileStream fs = new FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 
 						XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Baselinker.Invoices));
