@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
@@ -67,7 +68,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(UNIT_SELLING_PRICE?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(UNIT_SELLING_PRICE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -85,7 +86,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(UNIT_LIST_PRICE?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(UNIT_LIST_PRICE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -126,7 +127,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(TAX_RATE?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(TAX_RATE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -159,7 +160,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(QUANTITY_ORDERED?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(QUANTITY_ORDERED?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -177,7 +178,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(QUANTITY_INVOICED?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(QUANTITY_INVOICED?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -197,7 +198,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(UNIT_SELLING_PRICE?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(UNIT_SELLING_PRICE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -215,7 +216,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(EXTENDED_AMOUNT?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(EXTENDED_AMOUNT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -381,7 +382,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(INV_TAX_EXTENDED_AMOUNT?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(INV_TAX_EXTENDED_AMOUNT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -399,7 +400,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(INV_TAX_RATE?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(INV_TAX_RATE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -419,7 +420,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(EURO_TAXABLE_AMOUNT?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(EURO_TAXABLE_AMOUNT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -497,7 +498,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(TOTAL_ITEM_AMOUNT?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(TOTAL_ITEM_AMOUNT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -515,7 +516,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(TOTAL_TAX_AMOUNT?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(TOTAL_TAX_AMOUNT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
@@ -533,7 +534,7 @@ namespace NexoImporterFakturXML.XMLs.OracleReportInvoices
         {
             get
             {
-                if (decimal.TryParse(TOTAL_INVOICE_AMOUNT?.Replace(".", ","), out decimal d))
+                if (decimal.TryParse(TOTAL_INVOICE_AMOUNT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d))
                 {
                     return d;
                 }
