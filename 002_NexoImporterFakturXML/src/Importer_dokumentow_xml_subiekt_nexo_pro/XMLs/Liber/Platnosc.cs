@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Liber
@@ -12,7 +13,7 @@ namespace NexoImporterFakturXML.XMLs.Liber
         [XmlElement(ElementName = "kwota")]
         public string Kwota { get; set; }
         [XmlIgnore]
-        public decimal? KwotaField { get => decimal.TryParse(Kwota?.Replace(".", ","), out decimal decyma) ? decyma : null; set => Kwota = value.ToString(); }
+        public decimal? KwotaField { get => decimal.TryParse(Kwota?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal decyma) ? decyma : null; set => Kwota = value.ToString(); }
 
         [XmlElement(ElementName = "termin")]
         public string Termin { get; set; }
