@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Makro
@@ -15,27 +16,27 @@ namespace NexoImporterFakturXML.XMLs.Makro
         [XmlElement(ElementName = "dQuantityEntry")]
         public string DQuantityEntry { get; set; }
         [XmlIgnore]
-        public decimal DQuantityEntryField { get => decimal.TryParse(DQuantityEntry?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DQuantityEntry = value.ToString(); }
+        public decimal DQuantityEntryField { get => decimal.TryParse(DQuantityEntry?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DQuantityEntry = value.ToString(); }
 
         [XmlElement(ElementName = "dTotalDiscount")]
         public string DTotalDiscount { get; set; }
         [XmlIgnore]
-        public decimal DTotalDiscountField { get => decimal.TryParse(DTotalDiscount?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DTotalDiscount = value.ToString(); }
+        public decimal DTotalDiscountField { get => decimal.TryParse(DTotalDiscount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DTotalDiscount = value.ToString(); }
 
         [XmlElement(ElementName = "dTaTotal")]
         public string DTaTotal { get; set; }
         [XmlIgnore]
-        public decimal DTaTotalField { get => decimal.TryParse(DTaTotal?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DTaTotal = value.ToString(); }
+        public decimal DTaTotalField { get => decimal.TryParse(DTaTotal?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DTaTotal = value.ToString(); }
 
         [XmlElement(ElementName = "dFinalMUPrice")]
         public string DFinalMUPrice { get; set; }
         [XmlIgnore]
-        public decimal DFinalMUPriceField { get => decimal.TryParse(DFinalMUPrice?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DFinalMUPrice = value.ToString(); }
+        public decimal DFinalMUPriceField { get => decimal.TryParse(DFinalMUPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DFinalMUPrice = value.ToString(); }
 
         [XmlElement(ElementName = "dTaPrice")]
         public string DTaPrice { get; set; }
         [XmlIgnore]
-        public decimal DTaPriceField { get => decimal.TryParse(DTaPrice?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DTaPrice = value.ToString(); }
+        public decimal DTaPriceField { get => decimal.TryParse(DTaPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DTaPrice = value.ToString(); }
 
         [XmlElement(ElementName = "dTaAveragePiecePriceDiscounted")]
         public string DTaAveragePiecePriceDiscounted { get; set; }
@@ -43,7 +44,7 @@ namespace NexoImporterFakturXML.XMLs.Makro
         [XmlElement(ElementName = "dTaPiecePrice")]
         public string DTaPiecePrice { get; set; }
         [XmlIgnore]
-        public decimal DTaPiecePriceField { get => decimal.TryParse(DTaPiecePrice?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DTaPiecePrice = value.ToString(); }
+        public decimal DTaPiecePriceField { get => decimal.TryParse(DTaPiecePrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DTaPiecePrice = value.ToString(); }
 
         [XmlElement(ElementName = "dTaTotalContentOfPiece")]
         public string DTaTotalContentOfPiece { get; set; }
