@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Makro
@@ -9,7 +10,7 @@ namespace NexoImporterFakturXML.XMLs.Makro
         [XmlElement(ElementName = "dTotalSale")]
         public string DTotalSale { get; set; }
         [XmlIgnore]
-        public decimal DTotalSaleField { get => decimal.TryParse(DTotalSale?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DTotalSale = value.ToString(); }
+        public decimal DTotalSaleField { get => decimal.TryParse(DTotalSale?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DTotalSale = value.ToString(); }
 
         [XmlElement(ElementName = "lNmbrOfItems")]
         public string LNmbrOfItems { get; set; }
@@ -17,7 +18,7 @@ namespace NexoImporterFakturXML.XMLs.Makro
         [XmlElement(ElementName = "dTotalNet")]
         public string DTotalNet { get; set; }
         [XmlIgnore]
-        public decimal DTotalNetField { get => decimal.TryParse(DTotalNet?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DTotalNet = value.ToString(); }
+        public decimal DTotalNetField { get => decimal.TryParse(DTotalNet?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DTotalNet = value.ToString(); }
 
         [XmlElement(ElementName = "szTotalInWords")]
         public string SzTotalInWords { get; set; }
@@ -25,6 +26,6 @@ namespace NexoImporterFakturXML.XMLs.Makro
         [XmlElement(ElementName = "dGrossDiscount")]
         public string DGrossDiscount { get; set; }
         [XmlIgnore]
-        public decimal DGrossDiscountField { get => decimal.TryParse(DGrossDiscount?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DGrossDiscount = value.ToString(); }
+        public decimal DGrossDiscountField { get => decimal.TryParse(DGrossDiscount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DGrossDiscount = value.ToString(); }
     }
 }
