@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using System.Globalization;
 using System.Collections.Generic;
 
 namespace NexoImporterFakturXML.XMLs.Mistral
@@ -102,7 +103,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Kurs?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Kurs?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -147,7 +148,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Ilosc?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Ilosc?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -173,7 +174,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Cena_netto_przed_rabatem?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Cena_netto_przed_rabatem?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -193,7 +194,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Cena_brutto_przed_rabatem?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Cena_brutto_przed_rabatem?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -216,7 +217,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Cena_netto?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Cena_netto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -236,7 +237,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Cena_brutto?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Cena_brutto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -287,7 +288,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Ilosc_pozycji?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Ilosc_pozycji?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -310,7 +311,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Wartosc_netto?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Wartosc_netto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
@@ -330,7 +331,7 @@ namespace NexoImporterFakturXML.XMLs.Mistral
         {
             get
             {
-                if (decimal.TryParse(Wartosc_brutto?.Replace(".", ","), out var result))
+                if (decimal.TryParse(Wartosc_brutto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
                 {
                     return result;
                 }
