@@ -32,7 +32,7 @@ namespace NexoImporterFakturXML
             try
             {
                 this.ReportProgresChecking((iteration++), maxIterations);
-                using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     XmlSerializer npp = new XmlSerializer(typeof(zenrilor.PreEncjeERP.PreDokument));
                     zenrilor.PreEncjeERP.PreDokument tt2 = (zenrilor.PreEncjeERP.PreDokument)npp.Deserialize(fs);
@@ -50,7 +50,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.PreDokumentStr.PreDokument));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.PreDokumentStr.PreDokument)npp.Deserialize(fs));
@@ -70,7 +70,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.ComarchXL));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.ComarchXL)npp.Deserialize(fs));
@@ -125,7 +125,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.ComarchOptima));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.ComarchOptima)npp.Deserialize(fs));
@@ -144,7 +144,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.ComarchOptimaBezNameSpace.ComarchOptimaBezNameSpace));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.ComarchOptimaBezNameSpace.ComarchOptimaBezNameSpace)npp.Deserialize(fs));
@@ -163,7 +163,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.InterCars));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.InterCars)npp.Deserialize(fs));
@@ -182,7 +182,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.GreenMail24));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.GreenMail24)npp.Deserialize(fs));
@@ -201,7 +201,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Latex.Invoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Latex.Invoice)npp.Deserialize(fs));
@@ -220,7 +220,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Wapro.Wapro));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Wapro.Wapro)npp.Deserialize(fs));
@@ -239,7 +239,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Firmatec.Firmatec));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Firmatec.Firmatec)npp.Deserialize(fs));
@@ -258,7 +258,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Sage.SageSymfonia));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Sage.SageSymfonia)npp.Deserialize(fs));
@@ -277,7 +277,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Document));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Document)npp.Deserialize(fs));
@@ -296,7 +296,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Kamsoft.Kamsoft));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Kamsoft.Kamsoft)npp.Deserialize(fs));
@@ -315,7 +315,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Softwork.Softwork));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Softwork.Softwork)npp.Deserialize(fs));
@@ -334,7 +334,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Invoice2.Invoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Invoice2.Invoice)npp.Deserialize(fs));
@@ -353,7 +353,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Mistral.Faktura));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Mistral.Faktura)npp.Deserialize(fs));
@@ -372,7 +372,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Inv.Inv));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Inv.Inv)npp.Deserialize(fs));
@@ -391,7 +391,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Also.Invoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Also.Invoice)npp.Deserialize(fs));
@@ -410,7 +410,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Faktura.Faktura));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Faktura.Faktura)npp.Deserialize(fs));
@@ -429,7 +429,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.DocumentOrder.Document));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.DocumentOrder.Document)npp.Deserialize(fs));
@@ -448,7 +448,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.InvoiceHydro.Invoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.InvoiceHydro.Invoice)npp.Deserialize(fs));
@@ -467,7 +467,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Diamond.Faktura));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Diamond.Faktura)npp.Deserialize(fs));
@@ -486,7 +486,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Carrefour.DocumentOrder));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Carrefour.DocumentOrder)npp.Deserialize(fs));
@@ -505,7 +505,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Makro.TAS));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Makro.TAS)npp.Deserialize(fs));
@@ -524,7 +524,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.AB.Root));
                         var tt3 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.AB.Root)npp.Deserialize(fs));
@@ -543,7 +543,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.DokPozycjaBezKh.DOK));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.DokPozycjaBezKh.DOK)npp.Deserialize(fs));
@@ -562,7 +562,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Azymut.Faktura));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Azymut.Faktura)npp.Deserialize(fs));
@@ -581,7 +581,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.PdmSuw.DocumentElement));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.PdmSuw.DocumentElement)npp.Deserialize(fs));
@@ -600,7 +600,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.ISDOC_CZ.Invoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.ISDOC_CZ.Invoice)npp.Deserialize(fs));
@@ -619,7 +619,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.WortmannInvoice.INVOICES));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.WortmannInvoice.INVOICES)npp.Deserialize(fs));
@@ -638,7 +638,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Delha.DOKUMENT));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Delha.DOKUMENT)npp.Deserialize(fs));
@@ -657,7 +657,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Ceneo.List));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Ceneo.List)npp.Deserialize(fs));
@@ -676,7 +676,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.CeneoOffers.Offers));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.CeneoOffers.Offers)npp.Deserialize(fs));
@@ -695,7 +695,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.MarkoBabyProducts.PRODUCTS));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.MarkoBabyProducts.PRODUCTS)npp.Deserialize(fs));
@@ -714,7 +714,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.OasisInvoice.OasisInvoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.OasisInvoice.OasisInvoice)npp.Deserialize(fs));
@@ -733,7 +733,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Dallenia.Root));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Dallenia.Root)npp.Deserialize(fs));
@@ -752,7 +752,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.ElveLor.WYMIANA_DANYCH));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.ElveLor.WYMIANA_DANYCH)npp.Deserialize(fs));
@@ -771,7 +771,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.OracleReportInvoices.INVOICES));
                         var tt3 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.OracleReportInvoices.INVOICES)npp.Deserialize(fs));
@@ -790,7 +790,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.XmlOne));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.XmlOne)npp.Deserialize(fs));
@@ -809,7 +809,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Platon.DocumentInvoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Platon.DocumentInvoice)npp.Deserialize(fs));
@@ -829,7 +829,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.PromonotesCrm.DocumentInvoice));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.PromonotesCrm.DocumentInvoice)npp.Deserialize(fs));
@@ -848,7 +848,7 @@ namespace NexoImporterFakturXML
                 try
                 {
                     this.ReportProgresChecking((iteration++), maxIterations);
-                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open))
+                    using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Liber.Import));
                         zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Liber.Import)npp.Deserialize(fs));
