@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.DocumentOrder
@@ -25,7 +26,7 @@ namespace NexoImporterFakturXML.XMLs.DocumentOrder
         [XmlIgnore]
         public decimal QuantityValueField
         {
-            get => decimal.TryParse(QuantityValue?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(QuantityValue?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => QuantityValue = value.ToString();
@@ -40,7 +41,7 @@ namespace NexoImporterFakturXML.XMLs.DocumentOrder
         [XmlIgnore]
         public decimal UnitPriceValueField
         {
-            get => decimal.TryParse(UnitPriceValue?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(UnitPriceValue?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => UnitPriceValue = value.ToString();
@@ -51,7 +52,7 @@ namespace NexoImporterFakturXML.XMLs.DocumentOrder
         [XmlIgnore]
         public decimal UnitDiscountedPriceValueField
         {
-            get => decimal.TryParse(UnitDiscountedPriceValue?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(UnitDiscountedPriceValue?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => UnitDiscountedPriceValue = value.ToString();
@@ -61,7 +62,7 @@ namespace NexoImporterFakturXML.XMLs.DocumentOrder
         [XmlIgnore]
         public decimal PacketContentQuantityField
         {
-            get => decimal.TryParse(PacketContentQuantity?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(PacketContentQuantity?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => PacketContentQuantity = value.ToString();
