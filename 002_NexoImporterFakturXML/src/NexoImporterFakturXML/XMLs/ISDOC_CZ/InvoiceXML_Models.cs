@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
@@ -122,7 +123,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(Text?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(Text?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -213,7 +214,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(LineExtensionAmount?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(LineExtensionAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -233,7 +234,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(LineExtensionAmountTaxInclusive?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(LineExtensionAmountTaxInclusive?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -253,7 +254,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(LineExtensionTaxAmount?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(LineExtensionTaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -273,7 +274,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(UnitPrice?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(UnitPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -293,7 +294,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(UnitPriceTaxInclusive?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(UnitPriceTaxInclusive?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -377,7 +378,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(TaxExclusiveAmount?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(TaxExclusiveAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
@@ -396,7 +397,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
             get
             {
                 decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(TaxInclusiveAmount?.Replace(".", ","), out iloscHistoricDec_LACZ))
+                if (decimal.TryParse(TaxInclusiveAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
                 {
                     return iloscHistoricDec_LACZ;
                 }
