@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 namespace NexoImporterFakturXML.XMLs.Inv
 {
@@ -15,7 +16,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(Net?.Replace(".", ","), out _decimal))
+				if (decimal.TryParse(Net?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}
@@ -37,7 +38,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(Tax?.Replace(".", ","), out _decimal))
+				if (decimal.TryParse(Tax?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}
@@ -59,7 +60,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(ToTax, out _decimal))
+				if (decimal.TryParse(ToTax?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}
@@ -81,7 +82,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(Gross?.Replace(".", ","), out _decimal))
+				if (decimal.TryParse(Gross?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}
