@@ -157,13 +157,14 @@ namespace NexoImporterFakturXML.XMLs
                 }
                 poz.Vat = pozycja.PROC_VATField;
 
-                if (pozycja.PROC_RABATField.HasValue && pozycja.PROC_RABATField > 0 && pozycja.PROC_RABATField.HasValue)
+                if (pozycja.PROC_RABATField.HasValue && pozycja.PROC_RABATField > 0 && pozycja.CENA_NETTField.HasValue)
                 {
                     if(pozycja.PROC_RABATField.Value > 1)
                     {
                         pozycja.PROC_RABATField = pozycja.PROC_RABATField.Value / 100;
                     }
-                    poz.CenaNettoPrzedRabatem = pozycja.CENA_NETTField.Value / pozycja.PROC_RABATField.Value;
+                    if (pozycja.PROC_RABATField.Value < 1)
+                        poz.CenaNettoPrzedRabatem = pozycja.CENA_NETTField.Value / (1 - pozycja.PROC_RABATField.Value);
                 }
                 try
                 {
