@@ -426,12 +426,12 @@ namespace NexoImporterFakturXML.XMLs
             eDocument.Seller = new AddressData()
             {
                 CompanyName = xml.InvoiceParties.Seller?.Name,
-                TaxID = xml.InvoiceParties.Seller?.TaxID.Replace("-", "")?.Replace(" ", ""),
+                TaxID = xml.InvoiceParties.Seller?.TaxID?.Replace("-", "")?.Replace(" ", ""),
             };
             eDocument.Buyer = new AddressData()
             {
                 CompanyName = xml.InvoiceParties.Buyer?.Name,
-                TaxID = xml.InvoiceParties.Buyer?.TaxID.Replace("-", "")?.Replace(" ", ""),
+                TaxID = xml.InvoiceParties.Buyer?.TaxID?.Replace("-", "")?.Replace(" ", ""),
             };
 
             eDocument.Items = new List<DocumentItem>();
