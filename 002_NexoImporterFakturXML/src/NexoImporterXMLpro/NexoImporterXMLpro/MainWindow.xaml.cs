@@ -346,6 +346,10 @@ namespace NexoImporterFakturXML
 
         private void textBoxPowtarzajAutoCo_TextChanged(object sender, TextChangedEventArgs e)
         {
+            if (textBoxPowtarzajAutoCo.Text.Length > 0 && !int.TryParse(textBoxPowtarzajAutoCo.Text, out _)) {
+                textBoxPowtarzajAutoCo.Text = int.MaxValue.ToString();
+                return;
+            }
             if (checkBoxAutoOperacje.IsChecked.Value) {
                 timerAutoOperacji.Enabled = false;
                 checkBoxAutoOperacje_Checked(null, null);
