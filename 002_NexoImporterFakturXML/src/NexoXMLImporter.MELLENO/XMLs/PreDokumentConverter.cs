@@ -1177,7 +1177,8 @@ namespace NexoImporterFakturXML.XMLs
                         if (dTable.Columns.IndexOf("KSeF_ID") >= 0)
                         {
                             string val = dTable.Rows[i]["KSeF_ID"]?.ToString();
-                            doc.KSeF_ID = val;
+                            if (!string.IsNullOrWhiteSpace(val))
+                                doc.KSeF_ID = val;
                         }
                     }
                     catch (Exception)
