@@ -125,7 +125,8 @@ namespace NexoImporterFakturXML.XMLs
         [XmlElement(ElementName = "TABELKA_VAT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
         public TABELKA_VAT TABELKA_VAT { get; set; }
 
-        [XmlElement(ElementName = "ATRYBUTY", Namespace = "http://www.cdn.com.pl/optima/dokument")]
+        [XmlArray(ElementName = "ATRYBUTY", Namespace = "http://www.cdn.com.pl/optima/dokument")]
+        [XmlArrayItem(ElementName = "ATRYBUT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
         public List<ATRYBUT> ATRYBUTY { get; set; }
     }
 
