@@ -217,6 +217,11 @@ namespace Program.Tests
             Assert.Equal(24.6m, poz.UnitPriceAfterDiscount);
             Assert.Equal(49.2m, poz.AmountWithTax);
             Assert.Equal("23", poz.TaxCode);
+
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            EDocument wKulturzeZKropka = Assert.Single(PreDokumentConverter.Convert(Wczytaj<XMLs.Baselinker.Invoices>("Baselinker.xml")).Documents);
+            Assert.Equal(40m, wKulturzeZKropka.Summary.Subtotal);
+            Assert.Equal(24.6m, Assert.Single(wKulturzeZKropka.Items).UnitPriceAfterDiscount);
         }
 
         [Fact]

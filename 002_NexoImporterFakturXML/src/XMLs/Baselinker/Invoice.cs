@@ -1,5 +1,6 @@
 namespace NexoImporterFakturXML.XMLs.Baselinker;
 
+using System.Globalization;
 using System.Xml.Serialization;
 
 [XmlRoot(ElementName = "invoice")]
@@ -74,7 +75,7 @@ public class Invoice
     [XmlIgnore]
     public decimal Total_price_nettoField {
         get {
-            if ( decimal.TryParse(Total_price_netto?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Total_price_netto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -95,7 +96,7 @@ public class Invoice
     [XmlIgnore]
     public decimal Total_price_bruttoField {
         get {
-            if ( decimal.TryParse(Total_price_brutto?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Total_price_brutto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
