@@ -1,5 +1,6 @@
 namespace NexoImporterFakturXML.XMLs.Dallenia;
 
+using System.Globalization;
 using System.Xml.Serialization;
 
 [XmlRoot(ElementName = "ADRES")]
@@ -115,7 +116,7 @@ public class PLATNOSC
     [XmlIgnore]
     public decimal KWOTAField {
         get {
-            if ( decimal.TryParse(KWOTA?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(KWOTA?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -130,7 +131,7 @@ public class PLATNOSC
     [XmlIgnore]
     public decimal KWOTA_W_WAL_SYSTEMOWEJField {
         get {
-            if ( decimal.TryParse(KWOTA_W_WAL_SYSTEMOWEJ?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(KWOTA_W_WAL_SYSTEMOWEJ?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -174,7 +175,7 @@ public class KWOTY
     [XmlIgnore]
     public decimal RAZEM_NETTO_WALField {
         get {
-            if ( decimal.TryParse(RAZEM_NETTO_WAL?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(RAZEM_NETTO_WAL?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -189,7 +190,7 @@ public class KWOTY
     [XmlIgnore]
     public decimal RAZEM_NETTOField {
         get {
-            if ( decimal.TryParse(RAZEM_NETTO?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(RAZEM_NETTO?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -204,7 +205,7 @@ public class KWOTY
     [XmlIgnore]
     public decimal RAZEM_BRUTTOField {
         get {
-            if ( decimal.TryParse(RAZEM_BRUTTO?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(RAZEM_BRUTTO?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -219,7 +220,7 @@ public class KWOTY
     [XmlIgnore]
     public decimal RAZEM_VATField {
         get {
-            if ( decimal.TryParse(RAZEM_VAT?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(RAZEM_VAT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -356,7 +357,7 @@ public class CENY
     [XmlIgnore]
     public decimal POCZATKOWA_WAL_CENNIKAField {
         get {
-            if ( decimal.TryParse(POCZATKOWA_WAL_CENNIKA?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(POCZATKOWA_WAL_CENNIKA?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -371,7 +372,7 @@ public class CENY
     [XmlIgnore]
     public decimal POCZATKOWA_WAL_DOKUMENTUield {
         get {
-            if ( decimal.TryParse(POCZATKOWA_WAL_DOKUMENTU?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(POCZATKOWA_WAL_DOKUMENTU?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -386,7 +387,7 @@ public class CENY
     [XmlIgnore]
     public decimal PO_RABACIE_WAL_CENNIKAField {
         get {
-            if ( decimal.TryParse(PO_RABACIE_WAL_CENNIKA?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(PO_RABACIE_WAL_CENNIKA?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -401,7 +402,7 @@ public class CENY
     [XmlIgnore]
     public decimal PO_RABACIE_PLNField {
         get {
-            if ( decimal.TryParse(PO_RABACIE_PLN?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(PO_RABACIE_PLN?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -416,7 +417,7 @@ public class CENY
     [XmlIgnore]
     public decimal PO_RABACIE_WAL_DOKUMENTUField {
         get {
-            if ( decimal.TryParse(PO_RABACIE_WAL_DOKUMENTU?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(PO_RABACIE_WAL_DOKUMENTU?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -435,7 +436,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal? STAWKAField {
         get {
-            if ( decimal.TryParse(STAWKA?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(STAWKA?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -462,7 +463,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal RABATField {
         get {
-            if ( decimal.TryParse(RABAT?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(RABAT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -477,7 +478,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal WARTOSC_NETTOField {
         get {
-            if ( decimal.TryParse(WARTOSC_NETTO?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(WARTOSC_NETTO?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -492,7 +493,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal WARTOSC_BRUTTOField {
         get {
-            if ( decimal.TryParse(WARTOSC_BRUTTO?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(WARTOSC_BRUTTO?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -507,7 +508,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal WARTOSC_NETTO_WALField {
         get {
-            if ( decimal.TryParse(WARTOSC_NETTO_WAL?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(WARTOSC_NETTO_WAL?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -522,7 +523,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal WARTOSC_BRUTTO_WALField {
         get {
-            if ( decimal.TryParse(WARTOSC_BRUTTO_WAL?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(WARTOSC_BRUTTO_WAL?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -537,7 +538,7 @@ public class STAWKA_VAT
     [XmlIgnore]
     public decimal ILOSCField {
         get {
-            if ( decimal.TryParse(ILOSC?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(ILOSC?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
