@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Web;
 using System.Xml.Serialization;
 
@@ -21,7 +22,7 @@ namespace NexoImporterFakturXML.XMLs.Liber
         {
             get
             {
-                if (decimal.TryParse(this.Ilosc.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(this.Ilosc.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                     return result;
 
                 return null;
@@ -44,7 +45,7 @@ namespace NexoImporterFakturXML.XMLs.Liber
         {
             get
             {
-                if (decimal.TryParse(this.CenaNetto.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(this.CenaNetto.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                     return result;
 
                 return null;
@@ -64,7 +65,7 @@ namespace NexoImporterFakturXML.XMLs.Liber
         {
             get
             {
-                if (decimal.TryParse(this.CenaBrutto.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(this.CenaBrutto.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                     return result;
 
                 return null;
@@ -84,7 +85,7 @@ namespace NexoImporterFakturXML.XMLs.Liber
         {
             get
             {
-                if (decimal.TryParse(this.Vat.Replace(".", ","), out decimal result))
+                if (decimal.TryParse(this.Vat.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                     return result;
 
                 return null;
@@ -133,7 +134,7 @@ namespace NexoImporterFakturXML.XMLs.Liber
         {
             get
             {
-                if (DateTime.TryParse(this.DataDok.Replace(".", ","), out DateTime result))
+                if (DateTime.TryParse(this.DataDok, out DateTime result))
                     return result;
 
                 return null;
