@@ -106,7 +106,7 @@ public static partial class PreDokumentConverter
             AdresGlowny = new PreAdres()
             {
                 Nazwa = xml.Podmiot1.DaneIdentyfikacyjne?.PelnaNazwa,
-                Kod = xml.Podmiot1?.Adres?.AdresPol?.KodKraju,
+                Kod = xml.Podmiot1?.Adres?.AdresPol?.KodPocztowy,
                 Miasto = xml.Podmiot1?.Adres?.AdresPol?.Miejscowosc,
                 Ulica = (xml.Podmiot1?.Adres?.AdresPol?.Ulica + " " + xml.Podmiot1?.Adres?.AdresPol?.NrDomu)?.Trim()
             }
