@@ -180,6 +180,7 @@ namespace NexoImporterFakturXML.XMLs
             var dokument = new EDocument();
             dokument.NumberExternal = xml.Number;
             dokument.CreationDate = xml.Selldate;
+            dokument.DeliveryDate = xml.Selldate;
             dokument.PaymentDueDate = xml.Paymentto.Text;
             dokument.Summary.TotalWithTax = PobierzDecimal(xml.Pricegross.Text);
             dokument.Summary.Subtotal = PobierzDecimal(xml.Pricenet.Text);
