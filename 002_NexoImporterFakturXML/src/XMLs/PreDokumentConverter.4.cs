@@ -60,8 +60,8 @@ namespace NexoImporterFakturXML.XMLs {
             doc.NumerZewnetrzny = xml.ID;
             doc.TerminPlatnosci = Funkcje.PobierzDate(xml?.PaymentMeans?.Payment?.FirstOrDefault()?.Details?.PaymentDueDate);
 
-            doc.DataUtworzenia = Funkcje.PobierzDate(xml.TaxPointDate).Value;
-            doc.DataDostawy = Funkcje.PobierzDate(xml.IssueDate).Value;
+            doc.DataUtworzenia = Funkcje.PobierzDate(xml.IssueDate).Value;
+            doc.DataDostawy = Funkcje.PobierzDate(xml.TaxPointDate) ?? doc.DataUtworzenia;
             if (xml.LegalMonetaryTotal != null) {
                 doc.WartoscPoRabacieBrutto = xml.LegalMonetaryTotal.TaxInclusiveAmountField;
             }
