@@ -314,11 +314,11 @@ namespace NexoImporterFakturXML.XMLs
             var miasto = "";
             var kod = "";
             var adres = "";
-            var kodMiastoUlica = xml.Invoice.Header.Seller.Address.Split(',');
+            var kodMiastoUlica = xml.Invoice.Header.Seller.Address.Split(new[] { ',' }, 2);
             if(kodMiastoUlica.Count() > 1)
             {
                 adres = kodMiastoUlica[1].Trim();
-                var kodKrajRozdzielony = kodMiastoUlica[0].Split(' ');
+                var kodKrajRozdzielony = kodMiastoUlica[0].Split(new[] { ' ' }, 2);
                 if(kodKrajRozdzielony.Count() > 1)
                 {
                     kod = kodKrajRozdzielony[0].Trim();
@@ -504,12 +504,12 @@ namespace NexoImporterFakturXML.XMLs
 
                 var pozycja = new PrePozycja();
                 pozycja.Towar = towar;
-                if (!string.IsNullOrWhiteSpace(item.CENY.POCZATKOWA_WAL_DOKUMENTU))
+                if (!string.IsNullOrWhiteSpace(item.CENY?.POCZATKOWA_WAL_DOKUMENTU))
                 {
                     pozycja.CenaNettoPrzedRabatem = PobierzDecimal(item.CENY.POCZATKOWA_WAL_DOKUMENTU);
                     pozycja.CenaNettoPoRabacie = pozycja.CenaNettoPrzedRabatem;
                 }
-                if (!string.IsNullOrWhiteSpace(item.STAWKA_VAT.STAWKA))
+                if (!string.IsNullOrWhiteSpace(item.STAWKA_VAT?.STAWKA))
                 {
                     pozycja.Vat = PobierzDecimal(item.STAWKA_VAT.STAWKA);//Przypisz Vat
                 }
