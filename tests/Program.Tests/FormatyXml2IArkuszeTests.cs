@@ -117,6 +117,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Streamsoft_NabywcaZDanymiKontaktowymi_DajeEDocument()
+        {
+            EDocument dok = Assert.Single(PreDokumentConverter.Convert(Wczytaj<NexoImporterFakturXML.XMLs.Streamsoft.Faktura>("streamsoft.xml")).Documents);
+
+            Assert.Equal("FV/5/2026", dok.NumberExternal);
+            Assert.Equal("1234567890", dok.Buyer.TaxID);
+            Assert.Equal("7960001122", dok.Seller.TaxID);
+            DocumentItem poz = Assert.Single(dok.Items);
+            Assert.Equal("szt.", poz.UnitOfMeasure);
+            Assert.Equal(4m, poz.Quantity);
+            Assert.Equal(24.60m, dok.Summary.TotalWithTax);
+        }
+
+        [Fact]
         public void Stalco_DajeEDocumentZTerminemIStronami()
         {
             ErpLinkerDocuments wynik = PreDokumentConverter.Convert(Wczytaj<NexoImporterFakturXML.XMLs.Stalco.DOKUMENT_WZ>("stalco.xml"));

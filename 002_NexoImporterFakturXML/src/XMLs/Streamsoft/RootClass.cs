@@ -75,7 +75,7 @@ namespace NexoImporterFakturXML.XMLs.Streamsoft
         [XmlElement(ElementName = "Adres", Namespace = "http://crd.gov.pl/wzor/2025/06/25/13775/")]
         public Adres? Adres { get; set; }
         [XmlElement(ElementName = "DaneKontaktowe", Namespace = "http://crd.gov.pl/wzor/2025/06/25/13775/")]
-        public string? DaneKontaktowe { get; set; }
+        public DaneKontaktowe? DaneKontaktowe { get; set; }
         [XmlElement(ElementName = "NrKlienta", Namespace = "http://crd.gov.pl/wzor/2025/06/25/13775/")]
         public string? NrKlienta { get; set; }
         [XmlElement(ElementName = "JST", Namespace = "http://crd.gov.pl/wzor/2025/06/25/13775/")]
