@@ -699,6 +699,7 @@ namespace NexoImporterFakturXML
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -706,7 +707,7 @@ namespace NexoImporterFakturXML
         {
             try
             {
-                Properties.Settings.Default.dostosowano = true;
+                Properties.Settings.Default.dostosowano = e.Error == null;
                 try
                 {
                     Properties.Settings.Default.dostosowano_DoWersji = WersjaPodmiotu(podmiotyComboBox.Text);
@@ -721,6 +722,8 @@ namespace NexoImporterFakturXML
 
             try
             {
+                if (e.Error != null)
+                    throw new Exception(e.Error.Message, e.Error);
                 if (Dostosowywacz2.BledyPobierania != "") {
                     throw new Exception("Nie udało pobrać niektórych pakietów podmiotu nexo: " + Dostosowywacz2.BledyPobierania + "\n\nSprawdź, czy program posiada dostęp do tej ścieżki i nie jest używany przez inny proces.");
                 }
