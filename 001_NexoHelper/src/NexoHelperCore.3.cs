@@ -3,6 +3,7 @@ using InsERT.Mox.ObiektyBiznesowe;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Slowniki;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 
@@ -67,7 +68,7 @@ namespace NexoHelper
 				{
 					if (!preDokument.Items[i].TaxRate.HasValue)
 					{
-						if (decimal.TryParse(stawkaStr.Trim().Replace(".", ",").Replace("%", ""), out decimal taxCodeParsed))
+						if (decimal.TryParse(stawkaStr.Trim().Replace(",", ".").Replace("%", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal taxCodeParsed))
 						{
 							if (taxCodeParsed > 1) taxCodeParsed = taxCodeParsed / 100;
 							stawkaVat = managerVat.Dane.Wszystkie().Where(x => x.Stawka == taxCodeParsed).OrderByDescending(x => x.Id).FirstOrDefault();

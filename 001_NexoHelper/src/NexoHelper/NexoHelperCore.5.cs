@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using zenrilor.PreEncjeERP;
 using InsERT.Moria.ModelDanych;
@@ -109,7 +110,7 @@ namespace NexoHelper
                     if (!preDokument.Produkty[i].Vat.HasValue) // brak przypisanego procentu więc parsuj symbol
                     {
                         decimal taxCodeParsed = -1;
-                        if (decimal.TryParse(stawkaStr.Trim().Replace(".", ",").Replace("%", ""), out taxCodeParsed))
+                        if (decimal.TryParse(stawkaStr.Trim().Replace(",", ".").Replace("%", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out taxCodeParsed))
                         {
                             if (taxCodeParsed > 1)
                                 taxCodeParsed = taxCodeParsed / 100;

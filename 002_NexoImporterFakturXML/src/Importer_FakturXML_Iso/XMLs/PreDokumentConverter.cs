@@ -7,6 +7,7 @@ using NexoImporterFakturXML.XMLs.Sage;
 using NexoImporterFakturXML.XMLs.Wapro;
 using System;
 using System.Data;
+using System.Globalization;
 
 namespace NexoImporterFakturXML.XMLs;
 
@@ -464,9 +465,9 @@ public static partial class PreDokumentConverter
                     Vat = dTable.Rows[i][6].ToString()
                 }
             };
-            if (decimal.TryParse(dTable.Rows[i][4].ToString()?.Replace(".", ","), out var ilosc))
+            if (decimal.TryParse(dTable.Rows[i][4].ToString()?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var ilosc))
                 pozycja.Ilosc = ilosc;
-            if (decimal.TryParse(dTable.Rows[i][5].ToString()?.Replace(".", ","), out var cenaNettoPoRabacie))
+            if (decimal.TryParse(dTable.Rows[i][5].ToString()?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var cenaNettoPoRabacie))
                 pozycja.CenaNettoPoRabacie = cenaNettoPoRabacie;
             pDokument.Produkty.Add(pozycja);
         }

@@ -1,5 +1,6 @@
 namespace NexoImporterFakturXML.XMLs.Baselinker;
 
+using System.Globalization;
 using System.Xml.Serialization;
 
 [XmlRoot(ElementName = "item")]
@@ -17,7 +18,7 @@ public class Item
     [XmlIgnore]
     public decimal Item_quantityField {
         get {
-            if ( decimal.TryParse(Item_quantity?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Item_quantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -32,7 +33,7 @@ public class Item
     [XmlIgnore]
     public decimal Item_price_bruttoField {
         get {
-            if ( decimal.TryParse(Item_price_brutto?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Item_price_brutto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -47,7 +48,7 @@ public class Item
     [XmlIgnore]
     public decimal Item_tax_rateField {
         get {
-            if ( decimal.TryParse(Item_tax_rate?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Item_tax_rate?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 

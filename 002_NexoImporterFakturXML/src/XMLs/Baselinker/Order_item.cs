@@ -1,5 +1,6 @@
 namespace NexoImporterFakturXML.XMLs.Baselinker;
 
+using System.Globalization;
 using System.Xml.Serialization;
 
 [XmlRoot(ElementName = "order_item")]
@@ -17,7 +18,7 @@ public class Order_item
     [XmlIgnore]
     public decimal Order_item_quantityField {
         get {
-            if ( decimal.TryParse(Order_item_quantity?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Order_item_quantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 
@@ -32,7 +33,7 @@ public class Order_item
     [XmlIgnore]
     public decimal Order_item_priceField {
         get {
-            if ( decimal.TryParse(Order_item_price?.Replace(".", ","), out decimal value) ) {
+            if ( decimal.TryParse(Order_item_price?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value) ) {
                 return value;
             }
 

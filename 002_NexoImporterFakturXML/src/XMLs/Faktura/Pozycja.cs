@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Faktura
@@ -21,7 +22,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
         {
             get
             {
-                return decimal.TryParse(Ilosc?.Replace(".", ",").Replace(" ", ""), out decimal d) ? d : null;
+                return decimal.TryParse(Ilosc?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : null;
             }
             set
             {
@@ -38,7 +39,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
         {
             get
             {
-                return decimal.TryParse(Cena_jedn?.Replace(".", ",").Replace(" ", ""), out decimal d) ? d : null;
+                return decimal.TryParse(Cena_jedn?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : null;
             }
             set
             {
@@ -53,7 +54,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
         {
             get
             {
-                return decimal.TryParse(Wartosc?.Replace(".", ",").Replace(" ", ""), out decimal d) ? d : null;
+                return decimal.TryParse(Wartosc?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : null;
             }
             set
             {
@@ -68,7 +69,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
         {
             get
             {
-                return decimal.TryParse(St_VAT?.Replace(".", ",").Replace(" ", ""), out decimal d) ? d : null;
+                return decimal.TryParse(St_VAT?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : null;
             }
             set
             {
@@ -83,7 +84,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
         {
             get
             {
-                return decimal.TryParse(Rabat?.Replace(".", ",").Replace(" ", ""), out decimal d) ? d : null;
+                return decimal.TryParse(Rabat?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : null;
             }
             set
             {

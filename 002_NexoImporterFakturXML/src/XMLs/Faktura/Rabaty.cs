@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Faktura
@@ -15,7 +16,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
         {
             get
             {
-                return decimal.TryParse(Wartosc?.Replace(".", ",").Replace(" ", ""), out decimal d) ? d : null;
+                return decimal.TryParse(Wartosc?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : null;
             }
             set
             {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Liber
@@ -21,12 +22,12 @@ namespace NexoImporterFakturXML.XMLs.Liber
         [XmlElement(ElementName = "cenaSpNetto")]
         public string CenaSpNetto { get; set; }
         [XmlIgnore]
-        public decimal? CenaSpNettoField { get => decimal.TryParse(CenaSpNetto?.Replace(".", ","), out decimal decyma) ? decyma : null; set => CenaSpNetto = value.ToString(); }
+        public decimal? CenaSpNettoField { get => decimal.TryParse(CenaSpNetto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal decyma) ? decyma : null; set => CenaSpNetto = value.ToString(); }
 
         [XmlElement(ElementName = "cenaSpBrutto")]
         public string CenaSpBrutto { get; set; }
         [XmlIgnore]
-        public decimal? CenaSpBruttoField { get => decimal.TryParse(CenaSpBrutto?.Replace(".", ","), out decimal decyma) ? decyma : null; set => CenaSpBrutto = value.ToString(); }
+        public decimal? CenaSpBruttoField { get => decimal.TryParse(CenaSpBrutto?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal decyma) ? decyma : null; set => CenaSpBrutto = value.ToString(); }
 
         [XmlElement(ElementName = "vat")]
         public string Vat { get; set; }

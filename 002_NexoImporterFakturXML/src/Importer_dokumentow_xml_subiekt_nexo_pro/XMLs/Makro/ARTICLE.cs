@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Makro
@@ -24,12 +25,12 @@ namespace NexoImporterFakturXML.XMLs.Makro
         [XmlElement(ElementName = "dPieceQuantity")]
         public string DPieceQuantity { get; set; }
         [XmlIgnore]
-        public decimal DPieceQuantityField { get => decimal.TryParse(DPieceQuantity?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DPieceQuantity = value.ToString(); }
+        public decimal DPieceQuantityField { get => decimal.TryParse(DPieceQuantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DPieceQuantity = value.ToString(); }
 
         [XmlElement(ElementName = "dPieceContentsQuantity")]
         public string DPieceContentsQuantity { get; set; }
         [XmlIgnore]
-        public decimal DPieceContentsQuantityField { get => decimal.TryParse(DPieceContentsQuantity?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => DPieceContentsQuantity = value.ToString(); }
+        public decimal DPieceContentsQuantityField { get => decimal.TryParse(DPieceContentsQuantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => DPieceContentsQuantity = value.ToString(); }
 
         [XmlElement(ElementName = "szPackagePrintCode")]
         public string SzPackagePrintCode { get; set; }

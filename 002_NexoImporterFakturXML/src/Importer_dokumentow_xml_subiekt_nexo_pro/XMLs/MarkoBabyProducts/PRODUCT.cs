@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.MarkoBabyProducts
@@ -18,17 +19,17 @@ namespace NexoImporterFakturXML.XMLs.MarkoBabyProducts
         [XmlElement(ElementName = "VAT")]
         public string VAT { get; set; }
         [XmlIgnore]
-        public decimal VATField { get => decimal.TryParse(VAT?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => VAT = value.ToString(); }
+        public decimal VATField { get => decimal.TryParse(VAT?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => VAT = value.ToString(); }
 
         [XmlElement(ElementName = "PRICE")]
         public string PRICE { get; set; }
         [XmlIgnore]
-        public decimal PRICEField { get => decimal.TryParse(PRICE?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => PRICE = value.ToString(); }
+        public decimal PRICEField { get => decimal.TryParse(PRICE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => PRICE = value.ToString(); }
 
         [XmlElement(ElementName = "MARKET_PRICE")]
         public string MARKET_PRICE { get; set; }
         [XmlIgnore]
-        public decimal MARKET_PRICEField { get => decimal.TryParse(MARKET_PRICE?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => MARKET_PRICE = value.ToString(); }
+        public decimal MARKET_PRICEField { get => decimal.TryParse(MARKET_PRICE?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => MARKET_PRICE = value.ToString(); }
 
         [XmlElement(ElementName = "DESCRIPTION")]
         public string DESCRIPTION { get; set; }
@@ -56,7 +57,7 @@ namespace NexoImporterFakturXML.XMLs.MarkoBabyProducts
         [XmlElement(ElementName = "STOCK")]
         public string STOCK { get; set; }
         [XmlIgnore]
-        public decimal STOCKField { get => decimal.TryParse(STOCK?.Replace(".", ","), out decimal outvalue) ? outvalue : decimal.Zero; set => STOCK = value.ToString(); }
+        public decimal STOCKField { get => decimal.TryParse(STOCK?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal outvalue) ? outvalue : decimal.Zero; set => STOCK = value.ToString(); }
 
         [XmlElement(ElementName = "PKWIU")]
         public string PKWIU { get; set; }

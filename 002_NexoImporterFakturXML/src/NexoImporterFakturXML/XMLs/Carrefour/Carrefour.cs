@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Carrefour
@@ -71,7 +72,7 @@ namespace NexoImporterFakturXML.XMLs.Carrefour
         [XmlIgnore]
         public decimal OrderedQuantityField
         {
-            get => decimal.TryParse(OrderedQuantity?.Replace(".", ","), out decimal d) ? d : 0;
+            get => decimal.TryParse(OrderedQuantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : 0;
         }
         [XmlElement(ElementName = "UnitOfMeasure")]
         public string UnitOfMeasure { get; set; }
@@ -80,7 +81,7 @@ namespace NexoImporterFakturXML.XMLs.Carrefour
         [XmlIgnore]
         public decimal? OrderedUnitNetPriceField
         {
-            get => decimal.TryParse(OrderedUnitNetPrice?.Replace(".", ","), out var res) ? res : null;
+            get => decimal.TryParse(OrderedUnitNetPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         }
     }
 
@@ -106,7 +107,7 @@ namespace NexoImporterFakturXML.XMLs.Carrefour
         [XmlIgnore]
         public decimal TotalNetAmountField
         {
-            get => decimal.TryParse(TotalNetAmount?.Replace(".", ","), out decimal d) ? d : 0;
+            get => decimal.TryParse(TotalNetAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : 0;
         }
     }
 

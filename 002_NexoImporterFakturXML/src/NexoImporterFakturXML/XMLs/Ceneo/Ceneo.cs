@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Ceneo
@@ -53,7 +54,7 @@ namespace NexoImporterFakturXML.XMLs.Ceneo
         [XmlIgnore]
         public decimal? VatRateField
         {
-            get => decimal.TryParse(VatRate?.Replace(".", ","), out var res) ? res : null;
+            get => decimal.TryParse(VatRate?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         }
         [XmlElement(ElementName = "attributes")]
         public Attributes Attributes { get; set; }
@@ -62,7 +63,7 @@ namespace NexoImporterFakturXML.XMLs.Ceneo
         [XmlIgnore]
         public decimal? AvailabilityCountField
         {
-            get => decimal.TryParse(AvailabilityCount?.Replace(".", ","), out var res) ? res : null;
+            get => decimal.TryParse(AvailabilityCount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         }
     }
 

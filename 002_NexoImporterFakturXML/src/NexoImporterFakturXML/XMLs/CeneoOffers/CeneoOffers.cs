@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.CeneoOffers
@@ -33,14 +34,14 @@ namespace NexoImporterFakturXML.XMLs.CeneoOffers
         [XmlIgnore]
         public decimal? PriceField
         {
-            get => decimal.TryParse(Price?.Replace(".", ","), out var res) ? res : null;
+            get => decimal.TryParse(Price?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         }
         [XmlAttribute(AttributeName = "stock")]
         public string Stock { get; set; }
         [XmlIgnore]
         public decimal? StockField
         {
-            get => decimal.TryParse(Stock?.Replace(".", ","), out var res) ? res : null;
+            get => decimal.TryParse(Stock?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         }
     }
 

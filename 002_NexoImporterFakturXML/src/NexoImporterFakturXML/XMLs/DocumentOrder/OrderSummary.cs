@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.DocumentOrder
@@ -14,7 +15,7 @@ namespace NexoImporterFakturXML.XMLs.DocumentOrder
         [XmlIgnore]
         public decimal TotalNetAmountField
         {
-            get => decimal.TryParse(TotalNetAmount?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(TotalNetAmount?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => TotalNetAmount = value.ToString();
@@ -25,7 +26,7 @@ namespace NexoImporterFakturXML.XMLs.DocumentOrder
         [XmlIgnore]
         public decimal TotalDiscountedNetAmountField
         {
-            get => decimal.TryParse(TotalDiscountedNetAmount?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(TotalDiscountedNetAmount?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => TotalDiscountedNetAmount = value.ToString();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.DokPozycjaBezKh
@@ -14,7 +15,7 @@ namespace NexoImporterFakturXML.XMLs.DokPozycjaBezKh
         [XmlIgnore]
         public decimal ILField
         {
-            get => decimal.TryParse(IL?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(IL?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => IL = value.ToString();
@@ -27,7 +28,7 @@ namespace NexoImporterFakturXML.XMLs.DokPozycjaBezKh
         [XmlIgnore]
         public decimal CENANField
         {
-            get => decimal.TryParse(CENAN?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(CENAN?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => CENAN = value.ToString();
@@ -38,7 +39,7 @@ namespace NexoImporterFakturXML.XMLs.DokPozycjaBezKh
         [XmlIgnore]
         public decimal CENABField
         {
-            get => decimal.TryParse(CENAB?.Replace('.', ','), out var result) ?
+            get => decimal.TryParse(CENAB?.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var result) ?
                 result
                 : 0;
             set => CENAB = value.ToString();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.Faktura
@@ -110,7 +111,7 @@ namespace NexoImporterFakturXML.XMLs.Faktura
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(Brutto?.Replace(".", ",").Replace(" ", ""), out _decimal))
+				if (decimal.TryParse(Brutto?.Replace(",", ".").Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 namespace NexoImporterFakturXML.XMLs.Inv
 {
@@ -117,7 +118,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(NumberUnits?.Replace(".", ","), out _decimal))
+				if (decimal.TryParse(NumberUnits?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}
@@ -139,7 +140,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(NetPrice?.Replace(".", ","), out _decimal))
+				if (decimal.TryParse(NetPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}
@@ -163,7 +164,7 @@ namespace NexoImporterFakturXML.XMLs.Inv
 			get
 			{
 				decimal _decimal;
-				if (decimal.TryParse(NetValue?.Replace(".", ","), out _decimal))
+				if (decimal.TryParse(NetValue?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out _decimal))
 				{
 					return _decimal;
 				}

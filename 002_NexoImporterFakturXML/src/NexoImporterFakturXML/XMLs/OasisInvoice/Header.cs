@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.OasisInvoice;
@@ -25,7 +26,7 @@ public class Header
     [XmlIgnore]
     public decimal? InvoiceNetAmountField
     {
-        get => decimal.TryParse(InvoiceNetAmount?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(InvoiceNetAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => InvoiceNetAmount = value.ToString();
     }
     [XmlElement(ElementName = "InvoiceVatAmount")]
@@ -33,7 +34,7 @@ public class Header
     [XmlIgnore]
     public decimal? InvoiceVatAmountField
     {
-        get => decimal.TryParse(InvoiceVatAmount?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(InvoiceVatAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => InvoiceVatAmount = value.ToString();
     }
     [XmlElement(ElementName = "InvoiceChargesAmount")]
@@ -43,7 +44,7 @@ public class Header
     [XmlIgnore]
     public decimal? InvoiceGrossAmountField
     {
-        get => decimal.TryParse(InvoiceGrossAmount?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(InvoiceGrossAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => InvoiceGrossAmount = value.ToString();
     }
     [XmlElement(ElementName = "NumberOfInvoiceLines")]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs.OasisInvoice;
@@ -29,7 +30,7 @@ public class Line
     [XmlIgnore]
     public decimal? QuantitySentField
     {
-        get => decimal.TryParse(QuantitySent?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(QuantitySent?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => QuantitySent = value.ToString();
     }
     [XmlElement(ElementName = "QuantityToFollow")]
@@ -45,7 +46,7 @@ public class Line
     [XmlIgnore]
     public decimal? VATRateField
     {
-        get => decimal.TryParse(VATRate?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(VATRate?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => VATRate = value.ToString();
     }
     [XmlElement(ElementName = "PricingMethod")]
@@ -57,7 +58,7 @@ public class Line
     [XmlIgnore]
     public decimal? UnitPriceField
     {
-        get => decimal.TryParse(UnitPrice?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(UnitPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => UnitPrice = value.ToString();
     }
     [XmlElement(ElementName = "InvoicePrice")]
@@ -65,7 +66,7 @@ public class Line
     [XmlIgnore]
     public decimal? InvoicePriceField
     {
-        get => decimal.TryParse(InvoicePrice?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(InvoicePrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => InvoicePrice = value.ToString();
     }
     [XmlElement(ElementName = "ChargeBonus")]
@@ -85,7 +86,7 @@ public class Line
     [XmlIgnore]
     public decimal? TotalLineValueField
     {
-        get => decimal.TryParse(TotalLineValue?.Replace(".", ","), out var res) ? res : null;
+        get => decimal.TryParse(TotalLineValue?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var res) ? res : null;
         set => TotalLineValue = value.ToString();
     }
     [XmlElement(ElementName = "CounrtyOfOrigin")]

@@ -1,6 +1,7 @@
 using zenrilor.PreEncjeERP;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using erpLinker_EDI_XML;
 
@@ -95,7 +96,7 @@ namespace NexoImporterFakturXML.XMLs
 					throw new Exception("Wartość netto nie była liczbą");
 
 				decimal brutto = decimal.MinusOne;
-				if (!decimal.TryParse(bruttoStr.Trim().Replace(".", ","), out brutto))
+				if (!decimal.TryParse(bruttoStr.Trim().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out brutto))
 					throw new Exception("Wartość brutto nie była liczbą");
 
 				return Math.Round((brutto / netto) - 1, 2);
@@ -111,9 +112,9 @@ namespace NexoImporterFakturXML.XMLs
 			if (string.IsNullOrWhiteSpace(input))
 				return 0;
 
-			input = input.Trim().Replace("%", ",").Replace(".", ",").Replace("PLN","").Replace(" ","");
+			input = input.Trim().Replace("%", ",").Replace(",", ".").Replace("PLN","").Replace(" ","");
 
-			if (decimal.TryParse(input, out decimal result)) return result;
+			if (decimal.TryParse(input, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result)) return result;
 
 			string pomocniczy = "";
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace NexoImporterFakturXML.XMLs
@@ -71,7 +72,7 @@ namespace NexoImporterFakturXML.XMLs
 		{
 			get
 			{
-				if (decimal.TryParse(Paid?.Replace(".", ","), out decimal value))
+				if (decimal.TryParse(Paid?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value))
 				{
 					return value;
 				}
