@@ -42,7 +42,7 @@ namespace Program.Tests
             }
         }
 
-        /// <summary>Jak MainWindow.GetDataTableFromCsv (GitHub/.../Windows/MainWindow.xaml.cs), także z rejestracją stron kodowych</summary>
+        /// <summary>Jak MainWindow.GetDataTableFromCsv (MainWindow.PobierzXML2IArkusze.cs), także z rejestracją stron kodowych</summary>
         private static DataTable TabelaZCsv(string nazwa, char kolumna, string kodowanie, bool naglowek)
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
