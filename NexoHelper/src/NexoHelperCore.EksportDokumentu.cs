@@ -50,11 +50,6 @@ namespace NexoHelper
 
                 if (eDocument.Buyer == null) eDocument.Type = EDocumentType.CorrectiveInvoice;
 
-                var gtu = ds.GrupyAsortymentuJpkVat;
-                var typJpk = ds.PobierzTypDokumentuJpkVat();
-                var prLew = ds.ProceduryJpkVat;
-                var ja = ds.TypDokumentuJpkVat;
-
                 if(ds.FormaPlatnosci?.TerminPlatnosci != null)
                 eDocument.PaymentDueDate = ds.DataSprzedazy.AddDays((double)ds.FormaPlatnosci.TerminPlatnosci).ToString();
 
@@ -90,11 +85,6 @@ namespace NexoHelper
                 try { eDocument.Buyer = KonwertujAdresNaEDocument(dz.Podmiot); } catch (Exception ex) { }
                 try { eDocument.Seller = KonwertujAdresNaEDocument(dz.PodmiotSprzedawca()); } catch (Exception ex) { }
                 try { eDocument.Payer = KonwertujAdresNaEDocument(dz.Platnik?.PodmiotDlaKtoregoHistoria); } catch (Exception ex) { }
-
-                var gtu = dz.GrupyAsortymentuJpkVat;
-                var typJpk = dz.PobierzTypDokumentuJpkVat();
-                var prLew = dz.ProceduryJpkVat;
-                var ja = dz.TypDokumentuJpkVat;
 
                 if (dz.FormaPlatnosci?.TerminPlatnosci != null)
                     eDocument.PaymentDueDate = dz.DataSprzedazy.AddDays((double)dz.FormaPlatnosci.TerminPlatnosci).ToString();
@@ -138,11 +128,6 @@ namespace NexoHelper
                 try { eDocument.Buyer = KonwertujAdresNaEDocument(dzk.Podmiot); } catch (Exception ex) { }
                 try { eDocument.Seller = KonwertujAdresNaEDocument(dzk.PodmiotSprzedawca()); } catch (Exception ex) { }
                 try { eDocument.Payer = KonwertujAdresNaEDocument(dzk.Platnik?.PodmiotDlaKtoregoHistoria); } catch (Exception ex) { }
-
-                var gtu = dzk.GrupyAsortymentuJpkVat;
-                var typJpk = dzk.PobierzTypDokumentuJpkVat();
-                var prLew = dzk.ProceduryJpkVat;
-                var ja = dzk.TypDokumentuJpkVat;
 
                 if (dzk.FormaPlatnosci?.TerminPlatnosci != null)
                     eDocument.PaymentDueDate = dzk.DataWprowadzenia.AddDays((double)dzk.FormaPlatnosci.TerminPlatnosci).ToString();

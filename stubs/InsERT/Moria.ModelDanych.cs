@@ -481,29 +481,6 @@ namespace InsERT.Moria.ModelDanych
             get { return pozycje; }
         }
 
-        /// <summary>Grupy GTU pozycji dokumentu (suma flag)</summary>
-        public int GrupyAsortymentuJpkVat
-        {
-            get { return pozycje.Aggregate(0, (grupy, p) => grupy | (p.AsortymentWybrany.Asortyment?.GrupaAsortymentuJpkVat ?? 0)); }
-        }
-
-        /// <summary>Oznaczenia procedur JPK (flagi): 1 - mechanizm podzielonej płatności, 2 - metoda kasowa</summary>
-        public int ProceduryJpkVat
-        {
-            get { return (WymagaPodzielonejPlatnosci ? 1 : 0) | (MetodaKasowa ? 2 : 0); }
-        }
-
-        /// <summary>Typ dokumentu w JPK: RO dla paragonów, pusty dla pozostałych</summary>
-        public string TypDokumentuJpkVat
-        {
-            get { return Konfiguracja != null && Konfiguracja.Rodzaj == RodzajDokumentu.Sprzedaz && !Konfiguracja.WymagaPodmiotu ? "RO" : ""; }
-        }
-
-        public string PobierzTypDokumentuJpkVat()
-        {
-            return TypDokumentuJpkVat;
-        }
-
         public void PodmiotNabywca(Podmiot podmiot)
         {
             Podmiot = podmiot;
