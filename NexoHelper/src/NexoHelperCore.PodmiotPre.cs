@@ -42,9 +42,9 @@ namespace NexoHelper
             }
         }
 
-        public static Podmiot AktualizujPodmiot(zenrilor.PreEncjeERP.PreKlient preKontrahent, Podmiot encjaPodmitu)
+        public static Podmiot AktualizujPodmiot(zenrilor.PreEncjeERP.PreKlient preKontrahent, Podmiot encjaPodmiotu)
         {
-            IPodmiot podmiotManager = managerPodmiotow.Znajdz(encjaPodmitu);
+            IPodmiot podmiotManager = managerPodmiotow.Znajdz(encjaPodmiotu);
             try
             {
 

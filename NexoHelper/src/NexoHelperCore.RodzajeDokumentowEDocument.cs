@@ -198,9 +198,9 @@ namespace NexoHelper
             return NexoHelperCore.managerPodmiotow.Dane.Wszystkie().Where(x => x.Id == id).FirstOrDefault();
         }
 
-        public static Podmiot AktualizujPodmiot(AddressData preKontrahent, Podmiot encjaPodmitu)
+        public static Podmiot AktualizujPodmiot(AddressData preKontrahent, Podmiot encjaPodmiotu)
         {
-            InsERT.Moria.Klienci.IPodmiot podmiot = NexoHelperCore.managerPodmiotow.Znajdz(encjaPodmitu);
+            InsERT.Moria.Klienci.IPodmiot podmiot = NexoHelperCore.managerPodmiotow.Znajdz(encjaPodmiotu);
             try
             {
                 bool czyFirma = podmiot.Dane.JestFirma();

@@ -68,9 +68,9 @@ namespace NexoHelper
 
             // doprecyzowanie, jeżeli w sfera jest podmiot A i jego oddział to żeby dokument szedł na A
 
-            var aHead = kandydaci.Where(x => x.PodmiotNadrzedny == null).ToList();
-            if (aHead.Count == 1)
-                return aHead[0];
+            var bezNadrzednego = kandydaci.Where(x => x.PodmiotNadrzedny == null).ToList();
+            if (bezNadrzednego.Count == 1)
+                return bezNadrzednego[0];
 
             // Wciąż wiele kandydatów
             throw new SystemException(

@@ -112,9 +112,9 @@ public static class UstawieniaGlobalne
 		// Próba ponownego uruchomienia aplikacji z uprawnieniami administratora
 		try
 		{
-			int proccessNumber = Environment.ProcessId;
+			int numerProcesu = Environment.ProcessId;
 
-			RunAsElevated(processPath, $"dostosuj {proccessNumber}");
+			RunAsElevated(processPath, $"dostosuj {numerProcesu}");
 
 			// Zamknięcie aktualnej aplikacji, jeśli ponowne uruchomienie się powiodło
 			Application.Current.Shutdown();

@@ -527,8 +527,8 @@ namespace NexoImporterFakturXML
                     using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.AB.Root));
-                        var tt3 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.AB.Root)npp.Deserialize(fs));
-                        d1.AddRange(tt3);
+                        var dokumenty = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.AB.Root)npp.Deserialize(fs));
+                        d1.AddRange(dokumenty);
 
                         zaczytano = true;
                     }
@@ -774,8 +774,8 @@ namespace NexoImporterFakturXML
                     using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.OracleReportInvoices.INVOICES));
-                        var tt3 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.OracleReportInvoices.INVOICES)npp.Deserialize(fs));
-                        d1.AddRange(tt3);
+                        var dokumenty = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.OracleReportInvoices.INVOICES)npp.Deserialize(fs));
+                        d1.AddRange(dokumenty);
 
                         zaczytano = true;
                     }

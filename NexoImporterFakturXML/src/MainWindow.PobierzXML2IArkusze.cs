@@ -712,8 +712,8 @@ namespace NexoImporterFakturXML
                 XmlSerializer xs = new XmlSerializer(typeof(List<ProfilUstawien>));
                 using (var fs = new FileStream(sciezkaDoProfili, FileMode.Open, FileAccess.Read))
                 {
-                    var cos = (List<ProfilUstawien>)xs.Deserialize(fs);
-                    ListaProfili = new ObservableCollection<ProfilUstawien>(cos);
+                    var profile = (List<ProfilUstawien>)xs.Deserialize(fs);
+                    ListaProfili = new ObservableCollection<ProfilUstawien>(profile);
                 }
             }
             catch (Exception ex)

@@ -223,7 +223,7 @@ namespace NexoImporterFakturXML.XMLs
 
             foreach (var p in xml.Positions.Position)
             {
-                var dokumentPositon = new DocumentItem
+                var pozycjaDokumentu = new DocumentItem
                 {
                     Amount = PobierzDecimal(p.Totalpricenet.Text),
                     AmountWithTax = PobierzDecimal(p.Totalpricegross.Text),
@@ -237,7 +237,7 @@ namespace NexoImporterFakturXML.XMLs
                     UnitPriceAfterDiscount = PobierzDecimal(p.Pricenet.Text),
                 };
 
-                dokument.Items.Add(dokumentPositon);
+                dokument.Items.Add(pozycjaDokumentu);
             }
 
             wynik.Documents.Add(dokument);
@@ -292,7 +292,7 @@ namespace NexoImporterFakturXML.XMLs
 
             foreach (var p in xml.POZYCJE.POZYCJA)
             {
-                var dokumentPositon = new DocumentItem
+                var pozycjaDokumentu = new DocumentItem
                 {
                     Amount = PobierzDecimal(p.FAKTURAS_WARTOSCNETTO),
                     AmountWithTax = PobierzDecimal(p.FAKTURAS_WARTOSCBRUTTO),
@@ -309,7 +309,7 @@ namespace NexoImporterFakturXML.XMLs
                     PKWiU = p.FAKTURAS_SWWPKWIU
                 };
 
-                dokument.Items.Add(dokumentPositon);
+                dokument.Items.Add(pozycjaDokumentu);
             }
 
             wynik.Documents.Add(dokument);
@@ -356,7 +356,7 @@ namespace NexoImporterFakturXML.XMLs
 
             foreach (var p in xml.Pozycje.Linia)
             {
-                var dokumentPositon = new DocumentItem
+                var pozycjaDokumentu = new DocumentItem
                 {
                     Amount = PobierzDecimal(p.Netto),
                     
@@ -369,7 +369,7 @@ namespace NexoImporterFakturXML.XMLs
                     UnitPriceAfterDiscount = PobierzDecimal(p.Cena)
                 };
 
-                dokument.Items.Add(dokumentPositon);
+                dokument.Items.Add(pozycjaDokumentu);
             }
 
             wynik.Documents.Add(dokument);
@@ -423,7 +423,7 @@ namespace NexoImporterFakturXML.XMLs
 
                 foreach (var p in item.InvoiceItems.InvoiceItem)
                 {
-                    var dokumentPositon = new DocumentItem
+                    var pozycjaDokumentu = new DocumentItem
                     {
                         Amount = PobierzDecimal(p.NetValue),
                         AmountWithTax = PobierzDecimal(p.GrosValue),
@@ -437,7 +437,7 @@ namespace NexoImporterFakturXML.XMLs
                         UnitPriceAfterDiscount = PobierzDecimal(p.NetPrice)
                     };
 
-                    dokument.Items.Add(dokumentPositon);
+                    dokument.Items.Add(pozycjaDokumentu);
                 }
 
                 wynik.Documents.Add(dokument);
@@ -485,7 +485,7 @@ namespace NexoImporterFakturXML.XMLs
 
             foreach (var p in xml.InvoiceLine)
             {
-                var dokumentPositon = new DocumentItem
+                var pozycjaDokumentu = new DocumentItem
                 {
                     Name = p.UserArea?.Property?.FirstOrDefault(x => x.NameValue.Name == "ItemText")?.NameValue?.Text,
                     Quantity = PobierzDecimal(p.Quantity.Text),
@@ -500,7 +500,7 @@ namespace NexoImporterFakturXML.XMLs
                     AmountWithTax = PobierzDecimal(p.TotalAmount.Text)
                 };
 
-                dokument.Items.Add(dokumentPositon);
+                dokument.Items.Add(pozycjaDokumentu);
             }
 
             wynik.Documents.Add(dokument);
@@ -537,7 +537,7 @@ namespace NexoImporterFakturXML.XMLs
 
             foreach (var p in xml.Fa.FaWiersz)
             {
-                var dokumentPositon = new DocumentItem
+                var pozycjaDokumentu = new DocumentItem
                 {
                     Name = p.P_7,
                     Quantity = Funkcje.PobierzDecimal(p.P_8B).Value,
@@ -550,7 +550,7 @@ namespace NexoImporterFakturXML.XMLs
                     Amount = Funkcje.PobierzDecimal(p.P_11).Value
                 };
 
-                dokument.Items.Add(dokumentPositon);
+                dokument.Items.Add(pozycjaDokumentu);
             }
             dokument.Summary.Subtotal = Funkcje.PobierzDecimal(xml.Fa.P_13_1).Value;
             dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(xml.Fa.P_15).Value;

@@ -44,34 +44,34 @@ namespace NexoImporterFakturXML.XMLs
                             string typ = dTable.Rows[i]["DocumentType"]?.ToString();
                             if (!string.IsNullOrWhiteSpace(typ))
                             {
-                                string booster = typ.ToLower().Replace(" ", "");
+                                string znormalizowanyTyp = typ.ToLower().Replace(" ", "");
 
-                                if (booster == "salesinvoice" || booster == "invoice" || booster == "1" || booster == "fs" || booster == "fakturasprzedazy")
+                                if (znormalizowanyTyp == "salesinvoice" || znormalizowanyTyp == "invoice" || znormalizowanyTyp == "1" || znormalizowanyTyp == "fs" || znormalizowanyTyp == "fakturasprzedazy")
                                     doc.Type = EDocumentType.Invoice;
-                                else if (booster == "salesinvoicesimple" || booster == "15" || booster == "fu" || booster == "fakturauproszczona")
+                                else if (znormalizowanyTyp == "salesinvoicesimple" || znormalizowanyTyp == "15" || znormalizowanyTyp == "fu" || znormalizowanyTyp == "fakturauproszczona")
                                     doc.Type = EDocumentType.SimplifiedInvoice;
-                                else if (booster == "salesinvoicemargin" || booster == "16" || booster == "fm" || booster == "fakturavatmarza"
-                                    || booster == "fakturavatmarża" || booster == "fakturamarza" || booster == "fakturamarża")
+                                else if (znormalizowanyTyp == "salesinvoicemargin" || znormalizowanyTyp == "16" || znormalizowanyTyp == "fm" || znormalizowanyTyp == "fakturavatmarza"
+                                    || znormalizowanyTyp == "fakturavatmarża" || znormalizowanyTyp == "fakturamarza" || znormalizowanyTyp == "fakturamarża")
                                     doc.Type = EDocumentType.InvoiceMargin;
-                                else if (booster == "purchaseinvoice" || booster == "purchase" || booster == "2" || booster == "fz" || booster == "fakturazakupu")
+                                else if (znormalizowanyTyp == "purchaseinvoice" || znormalizowanyTyp == "purchase" || znormalizowanyTyp == "2" || znormalizowanyTyp == "fz" || znormalizowanyTyp == "fakturazakupu")
                                     doc.Type = EDocumentType.PurchaseInvoice;
-                                else if (booster == "purchaseinvoicerr" || booster == "rr" || booster == "21" || booster == "fz rr" || booster == "fakturarr")
+                                else if (znormalizowanyTyp == "purchaseinvoicerr" || znormalizowanyTyp == "rr" || znormalizowanyTyp == "21" || znormalizowanyTyp == "fz rr" || znormalizowanyTyp == "fakturarr")
                                     doc.Type = EDocumentType.PurchaseInvoiceRR;
-                                else if (booster == "receipt" || booster == "5" || booster == "pa" || booster == "paragon" || booster == "pai")
+                                else if (znormalizowanyTyp == "receipt" || znormalizowanyTyp == "5" || znormalizowanyTyp == "pa" || znormalizowanyTyp == "paragon" || znormalizowanyTyp == "pai")
                                     doc.Type = EDocumentType.Receipt;
-                                else if (booster == "order" || booster == "3" || booster == "zk" || booster == "zamowienie" || booster == "zam" || booster == "zamówienie")
+                                else if (znormalizowanyTyp == "order" || znormalizowanyTyp == "3" || znormalizowanyTyp == "zk" || znormalizowanyTyp == "zamowienie" || znormalizowanyTyp == "zam" || znormalizowanyTyp == "zamówienie")
                                     doc.Type = EDocumentType.Order;
-                                else if (booster == "ordertosupplier" || booster == "4" || booster == "zd" || booster == "zamowieniedodostawcy")
+                                else if (znormalizowanyTyp == "ordertosupplier" || znormalizowanyTyp == "4" || znormalizowanyTyp == "zd" || znormalizowanyTyp == "zamowieniedodostawcy")
                                     doc.Type = EDocumentType.OrderToSupplier;
-                                else if (booster == "proforma" || booster == "pro forma" || booster == "8" || booster == "fp")
+                                else if (znormalizowanyTyp == "proforma" || znormalizowanyTyp == "pro forma" || znormalizowanyTyp == "8" || znormalizowanyTyp == "fp")
                                     doc.Type = EDocumentType.Proforma;
-                                else if (booster == "grn" || booster == "goodsreceivednote" || booster == "7" || booster == "pz")
+                                else if (znormalizowanyTyp == "grn" || znormalizowanyTyp == "goodsreceivednote" || znormalizowanyTyp == "7" || znormalizowanyTyp == "pz")
                                     doc.Type = EDocumentType.GRN;
-                                else if (booster == "ci" || booster == "sci" || booster == "stockissueconfirm" || booster == "6" || booster == "wz")
+                                else if (znormalizowanyTyp == "ci" || znormalizowanyTyp == "sci" || znormalizowanyTyp == "stockissueconfirm" || znormalizowanyTyp == "6" || znormalizowanyTyp == "wz")
                                     doc.Type = EDocumentType.CI;
-                                else if (booster == "io" || booster == "internaloutbound" || booster == "rw" || booster == "11")
+                                else if (znormalizowanyTyp == "io" || znormalizowanyTyp == "internaloutbound" || znormalizowanyTyp == "rw" || znormalizowanyTyp == "11")
                                     doc.Type = EDocumentType.IO;
-                                else if (booster == "ii" || booster == "internalinbound" || booster == "pw" || booster == "12")
+                                else if (znormalizowanyTyp == "ii" || znormalizowanyTyp == "internalinbound" || znormalizowanyTyp == "pw" || znormalizowanyTyp == "12")
                                     doc.Type = EDocumentType.II;
                             }
                         }
@@ -1158,15 +1158,15 @@ namespace NexoImporterFakturXML.XMLs
 
                     if (!string.IsNullOrWhiteSpace(type))
                     {
-                        string booster = type.ToLower().Replace(" ", "");
+                        string znormalizowanyTyp = type.ToLower().Replace(" ", "");
 
-                        if (booster == "goods" || booster == "good" || booster == "1" || booster == "g" || booster == "towar" || booster == "tw")
+                        if (znormalizowanyTyp == "goods" || znormalizowanyTyp == "good" || znormalizowanyTyp == "1" || znormalizowanyTyp == "g" || znormalizowanyTyp == "towar" || znormalizowanyTyp == "tw")
                             doc.Items.Last().Type = EDocumentItemType.Goods;
-                        else if (booster == "services" || booster == "service" || booster == "2" || booster == "s" || booster == "us" || booster == "usl" || booster == "usluga" || booster == "usługa")
+                        else if (znormalizowanyTyp == "services" || znormalizowanyTyp == "service" || znormalizowanyTyp == "2" || znormalizowanyTyp == "s" || znormalizowanyTyp == "us" || znormalizowanyTyp == "usl" || znormalizowanyTyp == "usluga" || znormalizowanyTyp == "usługa")
                             doc.Items.Last().Type = EDocumentItemType.Services;
-                        else if (booster == "shippingcosts" || booster == "shipping" || booster == "3" || booster == "shipp" || booster == "delivery" || booster == "wysylka" || booster == "wysyłka" || booster == "dostawa")
+                        else if (znormalizowanyTyp == "shippingcosts" || znormalizowanyTyp == "shipping" || znormalizowanyTyp == "3" || znormalizowanyTyp == "shipp" || znormalizowanyTyp == "delivery" || znormalizowanyTyp == "wysylka" || znormalizowanyTyp == "wysyłka" || znormalizowanyTyp == "dostawa")
                             doc.Items.Last().Type = EDocumentItemType.ShippingCosts;
-                        else if (booster == "set" || booster == "package" || booster == "4" || booster == "komplet" || booster == "kpl" || booster == "zestaw")
+                        else if (znormalizowanyTyp == "set" || znormalizowanyTyp == "package" || znormalizowanyTyp == "4" || znormalizowanyTyp == "komplet" || znormalizowanyTyp == "kpl" || znormalizowanyTyp == "zestaw")
                             doc.Items.Last().Type = EDocumentItemType.Set;
                     }
 

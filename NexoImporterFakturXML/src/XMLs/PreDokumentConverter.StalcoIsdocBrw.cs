@@ -211,11 +211,11 @@ namespace NexoImporterFakturXML.XMLs {
                 try {
                     var index = symbol.ToUpper().IndexOf("-KPL");
                     if (index > 1) {
-                        var co1 = symbol.Substring(index + 1);
-                        var co2 = symbol.Substring(index);
+                        var oznaczenieKompletu = symbol.Substring(index + 1);
+                        var oznaczenieKompletuZMyslnikiem = symbol.Substring(index);
                         symbol = symbol.Substring(0, index);
-                        name = name.Replace(co2, "").Replace(co2.ToUpper(), "").Replace(co2.ToLower(), "");
-                        name = name.Replace(co1, "").Replace(co1.ToUpper(), "").Replace(co1.ToLower(), "");
+                        name = name.Replace(oznaczenieKompletuZMyslnikiem, "").Replace(oznaczenieKompletuZMyslnikiem.ToUpper(), "").Replace(oznaczenieKompletuZMyslnikiem.ToLower(), "");
+                        name = name.Replace(oznaczenieKompletu, "").Replace(oznaczenieKompletu.ToUpper(), "").Replace(oznaczenieKompletu.ToLower(), "");
                         name = name.Replace("KPL01", "").Replace("KPL02", "").Replace("KPL03", "").Replace("KPL04", "").Replace("KPL05", "");
                         name = name.Replace("  ", " ");
                     }

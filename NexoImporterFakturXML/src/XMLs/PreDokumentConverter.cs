@@ -318,11 +318,11 @@ namespace NexoImporterFakturXML.XMLs
             if(kodMiastoUlica.Count() > 1)
             {
                 adres = kodMiastoUlica[1].Trim();
-                var kodKrajRozdzielony = kodMiastoUlica[0].Split(new[] { ' ' }, 2);
-                if(kodKrajRozdzielony.Count() > 1)
+                var kodMiastoRozdzielony = kodMiastoUlica[0].Split(new[] { ' ' }, 2);
+                if(kodMiastoRozdzielony.Count() > 1)
                 {
-                    kod = kodKrajRozdzielony[0].Trim();
-                    miasto = kodKrajRozdzielony[1].Trim() ;
+                    kod = kodMiastoRozdzielony[0].Trim();
+                    miasto = kodMiastoRozdzielony[1].Trim() ;
                 }
             }
             if (!string.IsNullOrWhiteSpace(miasto) && !string.IsNullOrWhiteSpace(kod) && !string.IsNullOrWhiteSpace(adres))

@@ -85,10 +85,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                Nullable<DateTime> obraz = default(Nullable<DateTime>);
+                Nullable<DateTime> wartoscDomyslna = default(Nullable<DateTime>);
                 var data = DATA_WYSTAWIENIA;
                 if (!DateTime.TryParse(data, out DateTime parsedDate))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedDate;
             }
@@ -101,10 +101,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                Nullable<DateTime> obraz = default(Nullable<DateTime>);
+                Nullable<DateTime> wartoscDomyslna = default(Nullable<DateTime>);
                 var data = DATA;
                 if (!DateTime.TryParse(data, out DateTime parsedDate))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedDate;
             }
@@ -119,10 +119,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                decimal obraz = decimal.Zero;
+                decimal wartoscDomyslna = decimal.Zero;
                 var wart = WARTOSC?.Replace(",", ".");
                 if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedWart;
             }
@@ -135,10 +135,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                Nullable<DateTime> obraz = default(Nullable<DateTime>);
+                Nullable<DateTime> wartoscDomyslna = default(Nullable<DateTime>);
                 var data = PLATNOSC_TERMIN;
                 if (!DateTime.TryParse(data, out DateTime parsedDate))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedDate;
             }
@@ -151,10 +151,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                Nullable<int> obraz = 0;
+                Nullable<int> wartoscDomyslna = 0;
                 var wart = PLATNOSC_DNI?.Replace(".", ",");
                 if (!int.TryParse(wart, out int parsedWart))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedWart;
             }
@@ -190,10 +190,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                Nullable<decimal> obraz = default(Nullable<decimal>);
+                Nullable<decimal> wartoscDomyslna = default(Nullable<decimal>);
                 var data = STAWKA_VAT?.Replace(",", ".");
                 if (!decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedNum))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedNum;
             }
@@ -206,10 +206,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                decimal obraz = decimal.Zero;
+                decimal wartoscDomyslna = decimal.Zero;
                 var wart = ILOSC?.Replace(",", ".");
                 if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedWart;
             }
@@ -222,10 +222,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                decimal obraz = decimal.Zero;
+                decimal wartoscDomyslna = decimal.Zero;
                 var wart = CENA?.Replace(",", ".");
                 if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedWart;
             }
@@ -240,10 +240,10 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
         {
             get
             {
-                decimal obraz = decimal.Zero;
+                decimal wartoscDomyslna = decimal.Zero;
                 var wart = CENA_PO_UPUSCIE?.Replace(",", ".");
                 if (!decimal.TryParse(wart, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedWart))
-                    return obraz;
+                    return wartoscDomyslna;
                 else
                     return parsedWart;
             }

@@ -122,10 +122,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(Text?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(Text?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -213,10 +213,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(LineExtensionAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(LineExtensionAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -233,10 +233,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(LineExtensionAmountTaxInclusive?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(LineExtensionAmountTaxInclusive?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -253,10 +253,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(LineExtensionTaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(LineExtensionTaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -273,10 +273,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(UnitPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(UnitPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -293,10 +293,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(UnitPriceTaxInclusive?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(UnitPriceTaxInclusive?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -377,10 +377,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(TaxExclusiveAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(TaxExclusiveAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
@@ -396,10 +396,10 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
         {
             get
             {
-                decimal iloscHistoricDec_LACZ;
-                if (decimal.TryParse(TaxInclusiveAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out iloscHistoricDec_LACZ))
+                decimal liczba;
+                if (decimal.TryParse(TaxInclusiveAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out liczba))
                 {
-                    return iloscHistoricDec_LACZ;
+                    return liczba;
                 }
                 else { return decimal.Zero; }
             }
