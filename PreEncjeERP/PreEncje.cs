@@ -1,4 +1,4 @@
-// Biblioteka modeli producenta (zenrilor.PreEncjeERP) - napisana na podstawie wywołań w 001 i 002.
+// Biblioteka modeli producenta (zenrilor.PreEncjeERP) - napisana na podstawie wywołań w NexoHelper i NexoImporterFakturXML.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Biblioteka modeli producenta (erpLinker_EDI_XML) - napisana na podstawie wywołań w 001 i 002.
+// Biblioteka modeli producenta (erpLinker_EDI_XML) - napisana na podstawie wywołań w NexoHelper i NexoImporterFakturXML.
 namespace erpLinker_EDI_XML
 {
     /// <summary>
