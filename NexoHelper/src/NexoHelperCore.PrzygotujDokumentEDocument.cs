@@ -451,7 +451,7 @@ public static partial class NexoHelperCore
                     szukanySposobDostawy = preDokument.Shipping?.Carrier;
                 if (string.IsNullOrWhiteSpace(szukanySposobDostawy))
                 {
-                    var di = preDokument.Items.FirstOrDefault(x => x.Type == (EDocumentItemType)3);
+                    var di = preDokument.Items.FirstOrDefault(x => x.Type == EDocumentItemType.ShippingCosts);
                     if (di != null)
                     {
                         if (string.IsNullOrWhiteSpace(di.SKU) == false)

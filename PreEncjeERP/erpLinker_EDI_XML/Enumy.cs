@@ -89,8 +89,8 @@ namespace erpLinker_EDI_XML
         Towar,
         Usluga,
         Komentarz,
-        Komplet,
         ShippingCosts,
+        Komplet,
 
         Goods = Towar,
         titTovar = Towar,
