@@ -212,7 +212,7 @@ public static partial class NexoHelperCore
 
                 UstawCenyPozycji(preDokument, i, novaPozycja, preDokument.Items[i].Quantity);
 
-                UstawKosztDlaMarzy(novaPozycja, preDokument.Items[i].UnitPurchaseCost, preDokument.Items[i].Quantity, preDokument.Type == (EDocumentType)16, nazwaUslugi);
+                UstawKosztDlaMarzy(novaPozycja, preDokument.Items[i].UnitPurchaseCost, preDokument.Items[i].Quantity, preDokument.Type == EDocumentType.InvoiceMargin, nazwaUslugi);
             }
             else if (asortyment != null)
             {
@@ -245,14 +245,14 @@ public static partial class NexoHelperCore
                         throw new Exception("Błąd podczas nanoszenia cen: " + ex.Message);
                     }
 
-                    UstawKosztDlaMarzy(novaPozycja, preDokument.Items[i].UnitPurchaseCost, wymaganaIlosc, preDokument.Type == (EDocumentType)16, asortyment.Symbol);
+                    UstawKosztDlaMarzy(novaPozycja, preDokument.Items[i].UnitPurchaseCost, wymaganaIlosc, preDokument.Type == EDocumentType.InvoiceMargin, asortyment.Symbol);
 
                     if (string.IsNullOrWhiteSpace(preDokument.Items[i].Description) == false)
                         novaPozycja.Opis = preDokument.Items[i].Description;
 
                     if (string.IsNullOrWhiteSpace(preDokument.Items[i].SerialNumber) == false)
                     {
-                        if (preDokument.Type == (EDocumentType)2 || preDokument.Type == (EDocumentType)7 || preDokument.Type == (EDocumentType)12)
+                        if (preDokument.Type == EDocumentType.PurchaseInvoice || preDokument.Type == EDocumentType.DispatchNote || preDokument.Type == EDocumentType.IssueDocument)
                         {
                             IRozbiciePozycjiPrzyjeciowe rozbPrzyjeciowe = null;
                             try
@@ -280,7 +280,7 @@ public static partial class NexoHelperCore
                                 }
                             }
                         }
-                        else if (preDokument.Type == (EDocumentType)1 || preDokument.Type == (EDocumentType)16 || preDokument.Type == (EDocumentType)3 || preDokument.Type == (EDocumentType)8 || preDokument.Type == (EDocumentType)5 || preDokument.Type == (EDocumentType)6 || preDokument.Type == (EDocumentType)11)
+                        else if (preDokument.Type == EDocumentType.Invoice || preDokument.Type == EDocumentType.InvoiceMargin || preDokument.Type == EDocumentType.Order || preDokument.Type == EDocumentType.Proforma || preDokument.Type == EDocumentType.Receipt || preDokument.Type == EDocumentType.DocumentOPZ || preDokument.Type == EDocumentType.InternalIssueDocument)
                         {
                             IRozbiciePozycjiRozchodowe rozbRozchodowe = null;
                             try

@@ -2,8 +2,7 @@
 namespace erpLinker_EDI_XML
 {
     /// <summary>
-    /// Rodzaj dokumentu wymiany. Wartości liczbowe są używane wprost (NexoHelper: 2, 7, 12 przyjmują towar, 1, 3, 5, 6, 8, 11, 16
-    /// wydają, 16 to dokument VAT marża); nazwy tego samego dokumentu z kilku słowników mają tę samą wartość.
+    /// Rodzaj dokumentu wymiany; nazwy tego samego dokumentu z kilku słowników mają tę samą wartość.
     /// </summary>
     public enum EDocumentType
     {
