@@ -145,7 +145,7 @@ namespace NexoHelper
                         .FirstOrDefault();
                     if (stawka is null) // nie udało się odszukać po procencie stawki
                     {
-                        if (!preDokument.Produkty[i].Vat.HasValue)
+                        if (preDokument.Produkty[i].Vat.HasValue)
                         {
                             throw new Exception($@"Nie znaleziono w Subiekcie stawki VAT ""{stawka1}""");
                         }
