@@ -48,8 +48,6 @@ namespace NexoHelper
                 try { eDocument.Seller = KonwertujAdresNaEDocument(ds.PodmiotSprzedawca()); } catch (Exception ex) { }
                 try { eDocument.Payer = KonwertujAdresNaEDocument(ds.Platnik?.PodmiotDlaKtoregoHistoria); } catch (Exception ex) { }
 
-                if (eDocument.Buyer == null) eDocument.Type = EDocumentType.CorrectiveInvoice;
-
                 if(ds.FormaPlatnosci?.TerminPlatnosci != null)
                 eDocument.PaymentDueDate = ds.DataSprzedazy.AddDays((double)ds.FormaPlatnosci.TerminPlatnosci).ToString();
 

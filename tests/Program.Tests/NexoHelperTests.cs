@@ -107,6 +107,12 @@ namespace Program.Tests
             Assert.Equal(new[] { 221.40m, 54.00m }, pozycje.Select(p => p.Wartosc.BruttoPoRabacie));
             Assert.Equal(230m, fs.Wartosc.NettoPoRabacie);
             Assert.Equal(275.40m, fs.KwotaDoZaplaty);
+
+            PreDokument zNieznanaStawka = PreFaktura(ETypDokumentu_HandloMag.FS);
+            zNieznanaStawka.NumerZewnetrzny = "FV/8/2026";
+            zNieznanaStawka.Produkty[0].VatSymbol = "17";
+            zNieznanaStawka.Produkty[0].Vat = 17m;
+            Assert.Contains("stawki VAT", Assert.ThrowsAny<Exception>(() => NexoHelperCore.ImportujFakture(zNieznanaStawka, true)).Message);
         }
 
         [Fact]
@@ -247,6 +253,13 @@ namespace Program.Tests
             Assert.Equal(EDocumentType.PurchaseOrder, dokumenty[1].Type);
             Assert.Equal("ZK 1/2026", dokumenty[1].NumberFull);
             Assert.Equal(new[] { "E1", "E2" }, dokumenty[1].Items.Select(i => i.SKU));
+
+            PreDokument paragon = PreFaktura(ETypDokumentu_HandloMag.Paragon);
+            paragon.Klient = null;
+            NexoHelperCore.ImportujFakture(paragon, true);
+            EDocument bezNabywcy = NexoHelperCore.GetDocuments().Documents[0];
+            Assert.Null(bezNabywcy.Buyer);
+            Assert.Equal(EDocumentType.Invoice, bezNabywcy.Type);
         }
     }
 }
