@@ -277,7 +277,7 @@ namespace NexoImporterFakturXML.XMLs.ElveLor
     public class PODSUMOWANIA_VAT
     {
         [XmlElement(ElementName = "SUMA_VAT")]
-        public SUMA_VAT SUMA_VAT { get; set; }
+        public List<SUMA_VAT> SUMA_VAT { get; set; }
     }
 
     [XmlRoot(ElementName = "WYMIANA_DANYCH")]

@@ -362,7 +362,7 @@ namespace NexoImporterFakturXML.XMLs.ISDOC_CZ
     public class TaxTotal
     {
         [XmlElement(ElementName = "TaxSubTotal", Namespace = "http://isdoc.cz/namespace/invoice")]
-        public TaxSubTotal TaxSubTotal { get; set; }
+        public List<TaxSubTotal> TaxSubTotal { get; set; }
         [XmlElement(ElementName = "TaxAmount", Namespace = "http://isdoc.cz/namespace/invoice")]
         public string TaxAmount { get; set; }
     }

@@ -164,7 +164,7 @@ namespace NexoImporterFakturXML.XMLs.Wapro
 	public class TaxSummaryLines
 	{
 		[XmlElement(ElementName = "TaxSummaryLine")]
-		public TaxSummaryLine TaxSummaryLine { get; set; }
+		public List<TaxSummaryLine> TaxSummaryLine { get; set; }
 	}
 
 	[XmlRoot(ElementName = "InvoiceSummary")]
