@@ -299,8 +299,8 @@ namespace NexoImporterFakturXML
                     using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.Kamsoft.Kamsoft));
-                        zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Kamsoft.Kamsoft)npp.Deserialize(fs));
-                        d1.Add(tt2);
+                        var dokumenty = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.Kamsoft.Kamsoft)npp.Deserialize(fs));
+                        d1.AddRange(dokumenty);
 
                         zaczytano = true;
                     }
@@ -793,8 +793,8 @@ namespace NexoImporterFakturXML
                     using (FileStream fs = new System.IO.FileStream(sciezka, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         XmlSerializer npp = new XmlSerializer(typeof(NexoImporterFakturXML.XMLs.XmlOne));
-                        zenrilor.PreEncjeERP.PreDokument tt2 = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.XmlOne)npp.Deserialize(fs));
-                        d1.Add(tt2);
+                        var dokumenty = XMLs.PreDokumentConverter.Convert((NexoImporterFakturXML.XMLs.XmlOne)npp.Deserialize(fs));
+                        d1.AddRange(dokumenty);
 
                         zaczytano = true;
                     }

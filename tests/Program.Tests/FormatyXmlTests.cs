@@ -277,6 +277,27 @@ namespace Program.Tests
             Assert.Equal("31.01.12.0", poz.PKWiU);
         }
 
+        [Fact]
+        public void Kamsoft_PlikZDwiemaFakturami_DajeDwaDokumenty()
+        {
+            List<PreDokument> dokumenty = PreDokumentConverter.Convert(Wczytaj<XMLs.Kamsoft.Kamsoft>("Kamsoft.xml"));
+
+            Assert.Equal(new[] { "FV/1/2026", "FV/2/2026" }, dokumenty.Select(d => d.NumerZewnetrzny));
+            Assert.Equal(new[] { 21.60m, 10.80m }, dokumenty.Select(d => d.WartoscPoRabacieBrutto));
+            Assert.Equal(new[] { 2m, 1m }, dokumenty.Select(d => Assert.Single(d.Produkty).Ilosc));
+            Assert.Equal("5260001246", dokumenty[1].Klient.NIP);
+        }
+
+        [Fact]
+        public void XmlOne_PlikZDwiemaFakturami_DajeDwaDokumenty()
+        {
+            List<PreDokument> dokumenty = PreDokumentConverter.Convert(Wczytaj<XMLs.XmlOne>("XmlOne.xml"));
+
+            Assert.Equal(new[] { "INV/1", "INV/2" }, dokumenty.Select(d => d.NumerZewnetrzny));
+            Assert.Equal(new[] { 24.60m, 12.30m }, dokumenty.Select(d => d.WartoscPoRabacieBrutto));
+            Assert.Equal(new[] { "A1", "A2" }, dokumenty.Select(d => Assert.Single(d.Produkty).Towar.Symbol));
+        }
+
         /// <summary>
         /// PobierzXML przerywa rozpoznawanie tylko na BladDanychPliku; każdy inny wyjątek konwertera przechodzi do następnego formatu
         /// </summary>

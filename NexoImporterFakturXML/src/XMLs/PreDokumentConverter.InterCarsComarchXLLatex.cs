@@ -12,56 +12,61 @@ namespace NexoImporterFakturXML.XMLs
     {
         #region "PreDokument"
 
-        public static PreDokument Convert(XmlOne xml)
+        public static List<PreDokument> Convert(XmlOne xml)
         {
             if (xml == null || xml?.Invoice == null)
             {
                 throw new Exception("Błędny plik XML");
             }
 
-            PreDokument preDokument = new PreDokument();
-
-            preDokument.NumerZewnetrzny = xml.Invoice.InvoiceNumber;
-            preDokument.RodzajPlatnosci = xml.Invoice.PaymentType;
-            preDokument.TerminPlatnosci = xml.Invoice.DueDate;
-            preDokument.DataUtworzenia = xml.Invoice.CreatedDate;
-            preDokument.DataDostawy = xml.Invoice.CreatedDate;
-            preDokument.WartoscPoRabacieBrutto = xml.Invoice.Total;
-            preDokument.Waluta = xml.Invoice.Currency?.Trim();
-
-            if (preDokument.DataUtworzenia < preDokument.TerminPlatnosci)
+            var wynik = new List<PreDokument>();
+            foreach (var invoice in xml.Invoice)
             {
-                preDokument.RodzajPlatnosci = "Kredyt kupiecki";
-            }
+                PreDokument preDokument = new PreDokument();
 
-            foreach (var item in xml.Invoice.Items)
-            {
-                PreTowar preTowar = new PreTowar();
+                preDokument.NumerZewnetrzny = invoice.InvoiceNumber;
+                preDokument.RodzajPlatnosci = invoice.PaymentType;
+                preDokument.TerminPlatnosci = invoice.DueDate;
+                preDokument.DataUtworzenia = invoice.CreatedDate;
+                preDokument.DataDostawy = invoice.CreatedDate;
+                preDokument.WartoscPoRabacieBrutto = invoice.Total;
+                preDokument.Waluta = invoice.Currency?.Trim();
 
-                preTowar.Symbol = item.Code;
-                preTowar.Nazwa = item.Name;
-                preTowar.JM = item.QuantityUnit;
-                preTowar.DodajCeneTowaru(item.PriceAfterDiscount.ToString(), ERodzajCenyTowaru.DetalicznaBrutto);
-                preTowar.Vat = item.Vat.ToString();
-
-                if (preTowar.Nazwa.ToLower().Contains("transportu"))
+                if (preDokument.DataUtworzenia < preDokument.TerminPlatnosci)
                 {
-                    preTowar.Rodzaj = ERodzajTowaru.UslugaTransportu;
+                    preDokument.RodzajPlatnosci = "Kredyt kupiecki";
                 }
 
-                PrePozycja prePozycja = new PrePozycja();
+                foreach (var item in invoice.Items)
+                {
+                    PreTowar preTowar = new PreTowar();
 
-                prePozycja.Towar = preTowar;
-                prePozycja.CenaNettoPrzedRabatem = item.PriceAfterDiscount;
-                prePozycja.CenaNettoPoRabacie = item.PriceAfterDiscount;
-                prePozycja.Vat = item.Vat;
-                prePozycja.Ilosc = (decimal)item.Amount;
-                prePozycja.JM = item.QuantityUnit;
+                    preTowar.Symbol = item.Code;
+                    preTowar.Nazwa = item.Name;
+                    preTowar.JM = item.QuantityUnit;
+                    preTowar.DodajCeneTowaru(item.PriceAfterDiscount.ToString(), ERodzajCenyTowaru.DetalicznaBrutto);
+                    preTowar.Vat = item.Vat.ToString();
 
-                preDokument.Produkty.Add(prePozycja);
+                    if (preTowar.Nazwa.ToLower().Contains("transportu"))
+                    {
+                        preTowar.Rodzaj = ERodzajTowaru.UslugaTransportu;
+                    }
+
+                    PrePozycja prePozycja = new PrePozycja();
+
+                    prePozycja.Towar = preTowar;
+                    prePozycja.CenaNettoPrzedRabatem = item.PriceAfterDiscount;
+                    prePozycja.CenaNettoPoRabacie = item.PriceAfterDiscount;
+                    prePozycja.Vat = item.Vat;
+                    prePozycja.Ilosc = (decimal)item.Amount;
+                    prePozycja.JM = item.QuantityUnit;
+
+                    preDokument.Produkty.Add(prePozycja);
+                }
+                wynik.Add(preDokument);
             }
 
-            return preDokument;
+            return wynik;
         }
 
         public static PreDokument Convert(InterCars xml)

@@ -220,70 +220,75 @@ namespace NexoImporterFakturXML.XMLs
             return preDokument;
         }
 
-        public static PreDokument Convert(Kamsoft.Kamsoft xml)
+        public static List<PreDokument> Convert(Kamsoft.Kamsoft xml)
         {
             if (xml == null || xml?.Faktury?.Faktura == null)
                 throw new Exception("Błędny plik XML");
 
-            PreDokument preDokument = new PreDokument();
-
-            preDokument.NumerZewnetrzny = xml.Faktury.Faktura.Naglowek.Nrfaktury;
-            preDokument.TerminPlatnosci = xml.Faktury.Faktura.Naglowek.Terminplatnosci;
-            preDokument.DataUtworzenia = xml.Faktury.Faktura.Naglowek.Datawystawienia;
-            preDokument.DataDostawy = xml.Faktury.Faktura.Naglowek.Datasprzedazy;
-            preDokument.WartoscPoRabacieBrutto = xml.Faktury.Faktura.Naglowek.Wartoscbrutto;
-
-            if (preDokument.DataUtworzenia < preDokument.TerminPlatnosci)
+            var wynik = new List<PreDokument>();
+            foreach (var faktura in xml.Faktury.Faktura)
             {
-                preDokument.RodzajPlatnosci = "Kredyt kupiecki";
-            }
+                PreDokument preDokument = new PreDokument();
 
-            preDokument.Klient = new PreKlient
-            {
-                Nazwa = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nazwa,
-                NIP = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nip?.Replace("-",""),
-                Symbol = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nip?.Replace("-", ""),
+                preDokument.NumerZewnetrzny = faktura.Naglowek.Nrfaktury;
+                preDokument.TerminPlatnosci = faktura.Naglowek.Terminplatnosci;
+                preDokument.DataUtworzenia = faktura.Naglowek.Datawystawienia;
+                preDokument.DataDostawy = faktura.Naglowek.Datasprzedazy;
+                preDokument.WartoscPoRabacieBrutto = faktura.Naglowek.Wartoscbrutto;
 
-                AdresGlowny = new PreAdres
+                if (preDokument.DataUtworzenia < preDokument.TerminPlatnosci)
+                {
+                    preDokument.RodzajPlatnosci = "Kredyt kupiecki";
+                }
+
+                preDokument.Klient = new PreKlient
                 {
                     Nazwa = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nazwa,
-                    Kod = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Kodpocztowy,
-                    Miasto = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Miejscowosc,
-                    Ulica = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Ulica
-                }
-            };
-            foreach (var item in xml.Faktury.Faktura.Pozycje.Pozycja)
-            {
-                var towar = new PreTowar();
-                var towarZXml = xml.Towary.Towar.FirstOrDefault(x => x.Idtowaru == item.Idtowaru);
-                if (towarZXml != null)
+                    NIP = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nip?.Replace("-",""),
+                    Symbol = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nip?.Replace("-", ""),
+
+                    AdresGlowny = new PreAdres
+                    {
+                        Nazwa = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Nazwa,
+                        Kod = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Kodpocztowy,
+                        Miasto = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Miejscowosc,
+                        Ulica = xml.Kontrahenci.Kontrahent.FirstOrDefault()?.Ulica
+                    }
+                };
+                foreach (var item in faktura.Pozycje.Pozycja)
                 {
-                    towar.KodKreskowy= item.Kodkreskowy;
-                    towar.Symbol = item.Kodkreskowy;
-                    towar.Nazwa = towarZXml.Nazwa;
-                    towar.Opis = towarZXml.Nazwa;
-                    towar.Vat = towarZXml.Stawkavat;
-                    towar.JM = item.Jednostkamiary.ToLower();
-                    towar.CenaKartotekowaNetto = item.Wartoscnetto / item.Ilosc;
+                    var towar = new PreTowar();
+                    var towarZXml = xml.Towary.Towar.FirstOrDefault(x => x.Idtowaru == item.Idtowaru);
+                    if (towarZXml != null)
+                    {
+                        towar.KodKreskowy= item.Kodkreskowy;
+                        towar.Symbol = item.Kodkreskowy;
+                        towar.Nazwa = towarZXml.Nazwa;
+                        towar.Opis = towarZXml.Nazwa;
+                        towar.Vat = towarZXml.Stawkavat;
+                        towar.JM = item.Jednostkamiary.ToLower();
+                        towar.CenaKartotekowaNetto = item.Wartoscnetto / item.Ilosc;
+                    }
+                    else
+                    {
+                        throw new Exception("Brak informacji o towarach");
+                    }
+                    var pozycja = new PrePozycja();
+                    pozycja.Towar = towar;
+                    pozycja.CenaNettoPrzedRabatem = item.Wartoscnetto / item.Ilosc;
+                    pozycja.CenaNettoPoRabacie = item.Wartoscnetto / item.Ilosc;
+                    pozycja.Ilosc = item.Ilosc; //Przypisz ilość
+                    pozycja.VatSymbol = item.Stawkavat?.Replace("%", "")?.Replace(" ", "");
+                    if (int.TryParse(item.Stawkavat?.Replace("%", "")?.Replace(" ", ""), out var vat))
+                    {
+                        pozycja.Vat = vat;
+                    }
+                    preDokument.Produkty.Add(pozycja);
                 }
-                else
-                {
-                    throw new Exception("Brak informacji o towarach");
-                }
-                var pozycja = new PrePozycja();
-                pozycja.Towar = towar;
-                pozycja.CenaNettoPrzedRabatem = item.Wartoscnetto / item.Ilosc;
-                pozycja.CenaNettoPoRabacie = item.Wartoscnetto / item.Ilosc;
-                pozycja.Ilosc = item.Ilosc; //Przypisz ilość
-                pozycja.VatSymbol = item.Stawkavat?.Replace("%", "")?.Replace(" ", "");
-                if (int.TryParse(item.Stawkavat?.Replace("%", "")?.Replace(" ", ""), out var vat))
-                {
-                    pozycja.Vat = vat;
-                }
-                preDokument.Produkty.Add(pozycja);
+                wynik.Add(preDokument);
             }
 
-            return preDokument;
+            return wynik;
         }
 
         public static PreDokument Convert(Softwork.Softwork xml)

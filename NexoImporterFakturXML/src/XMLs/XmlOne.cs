@@ -9,7 +9,7 @@ namespace NexoImporterFakturXML.XMLs
 	public class XmlOne
 	{
 		[XmlElement(ElementName = "Invoice")]
-		public Invoice Invoice { get; set; }
+		public List<Invoice> Invoice { get; set; }
 
 		
 

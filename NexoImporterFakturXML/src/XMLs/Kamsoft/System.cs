@@ -224,7 +224,7 @@ namespace NexoImporterFakturXML.XMLs.Kamsoft
     public class Faktury
     {
         [global::System.Xml.Serialization.XmlElement(ElementName = "faktura", Namespace = "http://www.ks-ewd.pl/osoz-edi")]
-        public Faktura Faktura { get; set; }
+        public List<Faktura> Faktura { get; set; }
     }
 
     [global::System.Xml.Serialization.XmlRoot(ElementName = "dokumenty", Namespace = "http://www.ks-ewd.pl/osoz-edi")]
