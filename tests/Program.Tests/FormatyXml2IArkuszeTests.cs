@@ -131,6 +131,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Streamsoft_PozycjeWKilkuStawkach_NettoZeWszystkichStawek()
+        {
+            var xml = Wczytaj<NexoImporterFakturXML.XMLs.Streamsoft.Faktura>("streamsoft.xml");
+            xml.Fa.FaWiersz.Add(new NexoImporterFakturXML.XMLs.Streamsoft.FaWiersz { P_7 = "Podkładka", P_8B = "10", P_9A = "1.00", P_11 = "10.00", P_12 = "8" });
+
+            Assert.Equal(30.00m, Assert.Single(PreDokumentConverter.Convert(xml).Documents).Summary.Subtotal);
+        }
+
+        [Fact]
         public void Stalco_DajeEDocumentZTerminemIStronami()
         {
             ErpLinkerDocuments wynik = PreDokumentConverter.Convert(Wczytaj<NexoImporterFakturXML.XMLs.Stalco.DOKUMENT_WZ>("stalco.xml"));

@@ -552,7 +552,7 @@ namespace NexoImporterFakturXML.XMLs
 
                 dokument.Items.Add(pozycjaDokumentu);
             }
-            dokument.Summary.Subtotal = Funkcje.PobierzDecimal(xml.Fa.P_13_1).Value;
+            dokument.Summary.Subtotal = dokument.Items.Sum(x => x.Amount.Value);
             dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(xml.Fa.P_15).Value;
 
             dokument.PaymentTypeName = xml.Fa.Platnosc.OpisPlatnosci;
